@@ -6,7 +6,7 @@ public class ChartBoostIOS : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		CatchIntrestial();
 	}
 
     /// <summary>

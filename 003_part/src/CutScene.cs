@@ -16,7 +16,7 @@ public class CutScene : MonoBehaviour {
 	private IEnumerator<Vector3> stackOfWayPoints;
 	private IEnumerator<Vector3> stackOfNextLookAt;
 	public GameObject[] ToBeActivated;
-	public SmoothFollow smtFollow;
+	public SmoothFollowCustom smtFollow;
 
 	[HideInInspector]
 	public List<Vector3> ListOfWayPoints = new List<Vector3>();

@@ -797,6 +797,7 @@ public class EpisodManagerAtMainScreen : MonoBehaviour {
 					{
 						cam.transform.position = SecondaryCameraAtShopScreen.position;
 						current_ScreenNumber_AtMainScreen = 3;
+						settingUpButtonReadyAtShopScreenAnimation();
 						//below task for text to stop animation at button relesed
 						MainScreenAnimationButtonScriptOBJ.stopAllAnimationOfMainScreenAtTimeOfLeave();
 					}
@@ -928,10 +929,11 @@ public class EpisodManagerAtMainScreen : MonoBehaviour {
 						// The number selects the product for StoreKitEventListener: 1 full
 						// version, 2 remove ads, 3 episode 2, 4 all levels of episode 1, 5 all
 						// levels of episode 2, 6 restore. The processing background stays up until
-						// other code hides it.
+						// StoreKitEventListener hides it on the store's answer.
 						StoreKitEventListener.productNumberCounter = 1;
 						string[] productsKey = {"com.eltetix.CrazyCarParking.FullVersion"};
 						InAppProcessingBG.SetActive(true);
+						StoreKitBinding.purchaseProduct(productsKey[0], 1);
 						
 					}
 					else if(MouseClickObjectName == "Button_Buy_RemoveIAd"  && MouseClickDownObject == "Button_Buy_RemoveIAd")
@@ -939,29 +941,34 @@ public class EpisodManagerAtMainScreen : MonoBehaviour {
 						StoreKitEventListener.productNumberCounter = 2;
 						string[] productsKey = {"com.eltetix.CrazyCarParking.RemoveAd"};
 						InAppProcessingBG.SetActive(true);
+						StoreKitBinding.purchaseProduct(productsKey[0], 1);
 					}
 					else if(MouseClickObjectName == "Button_Buy_Episod_2" && MouseClickDownObject == "Button_Buy_Episod_2")
 					{
 						StoreKitEventListener.productNumberCounter = 3;
 						string[] productsKey = {"com.eltetix.CrazyCarParking.BuyEpisode2"};
 						InAppProcessingBG.SetActive(true);
+						StoreKitBinding.purchaseProduct(productsKey[0], 1);
 					}
 					else if(MouseClickObjectName == "Button_Buy_Episod_1_AllLevels"  && MouseClickDownObject == "Button_Buy_Episod_1_AllLevels")
 					{
 						StoreKitEventListener.productNumberCounter = 4;
 						string[] productsKey = {"com.eltetix.CrazyCarParking.UnlockAllLevelEpisode1"};
 						InAppProcessingBG.SetActive(true);
+						StoreKitBinding.purchaseProduct(productsKey[0], 1);
 					}
 					else if(MouseClickObjectName == "Button_Buy_Episod_2_AllLevels"  && MouseClickDownObject == "Button_Buy_Episod_2_AllLevels")
 					{
 						StoreKitEventListener.productNumberCounter = 5;
 						string[] productsKey = {"com.eltetix.CrazyCarParking.UnlockAllLevelEpisode2"};
 						InAppProcessingBG.SetActive(true);
+						StoreKitBinding.purchaseProduct(productsKey[0], 1);
 					}
 					else if(MouseClickObjectName == "Button_Buy_RestorePurchase"  && MouseClickDownObject == "Button_Buy_RestorePurchase")
 					{
 						StoreKitEventListener.productNumberCounter = 6;
 						InAppProcessingBG.SetActive(true);
+						StoreKitBinding.restoreCompletedTransactions();
 					}
 					else if(MouseClickObjectName == "Button_OK"  && MouseClickDownObject == "Button_OK")
 					{
@@ -1133,7 +1140,6 @@ public class EpisodManagerAtMainScreen : MonoBehaviour {
 		}
 		else if(PlayerPrefsX.GetInt("Is_Purchased_AllLevels_Episode_1" , out prefs_IntData))
 		{
-			prefs_IntData = 0;//because we need to test getting unlock on app press
 			if(prefs_IntData == 0)
 			{
 				StoreKitEventListener.is_UnlockAllLevels_1_purchased = false;
@@ -1156,7 +1162,6 @@ public class EpisodManagerAtMainScreen : MonoBehaviour {
 		}
 		else if(PlayerPrefsX.GetInt("Is_Purchased_AllLevels_Episode_2" , out prefs_IntData))
 		{
-			prefs_IntData = 0;//because we need to test getting unlock on app press
 			if(prefs_IntData == 0)
 			{
 				StoreKitEventListener.is_UnlockAllLevels_2_purchased = false;

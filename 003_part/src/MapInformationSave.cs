@@ -783,6 +783,8 @@ public class MapInformationSave : MonoBehaviour
         LevelIndicatorText.text="<color=black>"+(levelToBeLoad_Number+1f)+"</color>";
 		// Deferred by 0.1 s, after the screen and camera have switched.
 		carControlScriptOBJ.Invoke("defineRectForControlling",0.1f);
+		stopCarControllScreenAnimationAtLeaveScreen();
+		CarControllerScreenButtonAnimations();
 
 
 
@@ -864,6 +866,8 @@ public class MapInformationSave : MonoBehaviour
             CarToBePark.eulerAngles=ParkingBoxRotationVector[levelToBeReplayed_Number-1];
         }                           
         LevelIndicatorText.text="<color=black>"+(levelToBeReplayed_Number+1f)+"</color>";
+        stopCarControllScreenAnimationAtLeaveScreen();
+        CarControllerScreenButtonAnimations();
     }
 
     void MakeAllGuiActiveVeriableTrueAfterSomeTime()

@@ -47,7 +47,7 @@ public class TestAnimation : MonoBehaviour
         // changes.
         Animation2D.DoAnimate(transform, originalScale * 1.1f, Animation2D.AnimationMode.Scale, true, 2f, 
                                 new PRIDALINAnimationCurve(DoTest.Curve_X), 2f, new Vector3(1f,1f,1f));
-   
+        MainScreenButtonAnimationStart();
     }
 
     void MainScreenButtonAnimationStart()
@@ -87,5 +87,16 @@ public class TestAnimation : MonoBehaviour
 
     public void stopAllAnimationOfMainScreenAtTimeOfLeave()
     {
+        CancelInvoke("startAnimation");
+        Animation2D.StopAndRemoveAllAnimations(SettingButton.transform);
+        Animation2D.StopAndRemoveAllAnimations(PlayButton.transform);
+        Animation2D.StopAndRemoveAllAnimations(FaceBukShareButton.transform);
+        Animation2D.StopAndRemoveAllAnimations(GameCenterButton.transform);
+        Animation2D.StopAndRemoveAllAnimations(ShopingButton.transform);
+        SettingButton.transform.localPosition = SettingButtonActualPosition_Vector;
+        PlayButton.transform.localPosition = PlayButtonActualPosition_Vector;
+        FaceBukShareButton.transform.localPosition = FaceBukShareButtonActualPosition_Vector;
+        GameCenterButton.transform.localPosition = GameCenterButtonActualPosition_Vector;
+        ShopingButton.transform.localPosition = ShopScreenButton_Vector;
     }
 }

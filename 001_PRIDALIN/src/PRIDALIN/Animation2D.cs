@@ -16,7 +16,7 @@ namespace PRIDALIN
 	{
         #region Variables
 
-        public enum AnimationMode { Position, LocalPosition, EulerAngles, LocalEulerAngles, LocalScale };
+        public enum AnimationMode { Position, LocalPosition, EulerAngles, LocalEulerAngles, LocalScale, Scale = LocalScale, GoTo = LocalPosition, ConstentVelocity = LocalPosition, Curve_CircularWise = LocalPosition };
         private static Dictionary<string, PRIDALINAnimationCurve> predefinedCurves = new Dictionary<string, PRIDALINAnimationCurve>();
 
         private static bool tweenControllerPoolInitiated = false;

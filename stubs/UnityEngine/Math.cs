@@ -1,0 +1,282 @@
+// Stand-in for Unity (UnityEngine): vectors, quaternions, Mathf, Color, Rect, Ray, Random, AnimationCurve.
+using System;
+using S = System.MathF;
+
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x, y;
+		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		public static Vector2 zero => new Vector2(0, 0);
+		public static Vector2 one => new Vector2(1, 1);
+		public float magnitude => S.Sqrt(x * x + y * y);
+		public float sqrMagnitude => x * x + y * y;
+		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
+		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
+		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
+		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
+		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
+		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
+		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+		public override bool Equals(object o) => o is Vector2 v && x == v.x && y == v.y;
+		public override int GetHashCode() => HashCode.Combine(x, y);
+		public override string ToString() => $"({x:F1}, {y:F1})";
+	}
+
+	public struct Vector3
+	{
+		public float x, y, z;
+		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
+		public float this[int i]
+		{
+			get => i == 0 ? x : i == 1 ? y : z;
+			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
+		}
+		public static Vector3 zero => new Vector3(0, 0, 0);
+		public static Vector3 one => new Vector3(1, 1, 1);
+		public static Vector3 forward => new Vector3(0, 0, 1);
+		public static Vector3 back => new Vector3(0, 0, -1);
+		public static Vector3 up => new Vector3(0, 1, 0);
+		public static Vector3 down => new Vector3(0, -1, 0);
+		public static Vector3 right => new Vector3(1, 0, 0);
+		public static Vector3 left => new Vector3(-1, 0, 0);
+		public float magnitude => S.Sqrt(x * x + y * y + z * z);
+		public float sqrMagnitude => x * x + y * y + z * z;
+		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+		public void Normalize() { this = normalized; }
+		public void Set(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
+		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta)
+		{
+			Vector3 d = target - current; float m = d.magnitude;
+			return m <= maxDelta || m == 0 ? target : current + d / m * maxDelta;
+		}
+		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
+		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+		public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
+		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
+		public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
+		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+		public override bool Equals(object o) => o is Vector3 v && x == v.x && y == v.y && z == v.z;
+		public override int GetHashCode() => HashCode.Combine(x, y, z);
+		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
+	}
+
+	public struct Quaternion
+	{
+		public float x, y, z, w;
+		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			axis = axis.normalized; float h = angle * Mathf.Deg2Rad * 0.5f, s = S.Sin(h);
+			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, S.Cos(h));
+		}
+		/// Unity order: rotate about z, then x, then y.
+		public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
+		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float m02 = 2 * (x * z + w * y), m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
+				float m12 = 2 * (y * z - w * x), m22 = 1 - 2 * (x * x + y * y), m00 = 1 - 2 * (y * y + z * z), m20 = 2 * (x * z - w * y);
+				float sx = Mathf.Clamp(-m12, -1, 1), ex, ey, ez;
+				ex = S.Asin(sx);
+				if (S.Abs(sx) < 0.99999f) { ey = S.Atan2(m02, m22); ez = S.Atan2(m10, m11); }
+				else { ey = S.Atan2(-m20, m00); ez = 0; }
+				return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
+			}
+			set { this = Euler(value); }
+		}
+		static float Wrap(float a) { a %= 360; if (a < 0) a += 360; return a >= 359.9999f ? 0 : a; }
+
+		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+
+		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		{
+			Vector3 f = forward.normalized; if (f == Vector3.zero) return identity;
+			Vector3 r = Vector3.Cross(up, f).normalized;
+			if (r == Vector3.zero) r = Vector3.Cross(Mathf.Abs(f.y) < 0.9f ? Vector3.up : Vector3.right, f).normalized;
+			Vector3 u = Vector3.Cross(f, r);
+			// matrix columns r, u, f
+			float m00 = r.x, m11 = u.y, m22 = f.z, tr = m00 + m11 + m22;
+			Quaternion q;
+			if (tr > 0) { float s = S.Sqrt(tr + 1) * 2; q = new Quaternion((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, 0.25f * s); }
+			else if (m00 > m11 && m00 > m22) { float s = S.Sqrt(1 + m00 - m11 - m22) * 2; q = new Quaternion(0.25f * s, (u.x + r.y) / s, (f.x + r.z) / s, (u.z - f.y) / s); }
+			else if (m11 > m22) { float s = S.Sqrt(1 + m11 - m00 - m22) * 2; q = new Quaternion((u.x + r.y) / s, 0.25f * s, (f.y + u.z) / s, (f.x - r.z) / s); }
+			else { float s = S.Sqrt(1 + m22 - m00 - m11) * 2; q = new Quaternion((f.x + r.z) / s, (f.y + u.z) / s, 0.25f * s, (r.y - u.x) / s); }
+			return q;
+		}
+		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
+
+		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
+		{
+			t = Mathf.Clamp01(t); float d = Dot(a, b);
+			if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
+			float wa = 1 - t, wb = t;
+			if (d < 0.9995f) { float th = S.Acos(d), sn = S.Sin(th); wa = S.Sin((1 - t) * th) / sn; wb = S.Sin(t * th) / sn; }
+			Quaternion q = new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
+			float m = S.Sqrt(Dot(q, q)); return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+		}
+
+		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
+			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+			a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+			a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+			a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			Vector3 u = new Vector3(q.x, q.y, q.z);
+			Vector3 t = 2 * Vector3.Cross(u, v);
+			return v + q.w * t + Vector3.Cross(u, t);
+		}
+		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
+		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
+		public override bool Equals(object o) => o is Quaternion q && this == q;
+		public override int GetHashCode() => HashCode.Combine(x, y, z, w);
+		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1}, {w:F1})";
+	}
+
+	public static class Mathf
+	{
+		public const float PI = S.PI, Deg2Rad = S.PI / 180f, Rad2Deg = 180f / S.PI, Infinity = float.PositiveInfinity;
+		public static float Abs(float f) => S.Abs(f);
+		public static int Abs(int i) => Math.Abs(i);
+		public static float Floor(float f) => S.Floor(f);
+		public static float Sqrt(float f) => S.Sqrt(f);
+		public static float Sin(float f) => S.Sin(f);
+		public static float Cos(float f) => S.Cos(f);
+		public static float Min(float a, float b) => a < b ? a : b;
+		public static float Max(float a, float b) => a > b ? a : b;
+		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
+		public static float Clamp01(float v) => Clamp(v, 0, 1);
+		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+		public static float Repeat(float t, float length) => Clamp(t - S.Floor(t / length) * length, 0, length);
+		public static float LerpAngle(float a, float b, float t)
+		{
+			float d = Repeat(b - a, 360); if (d > 180) d -= 360;
+			return a + d * Clamp01(t);
+		}
+		public static bool Approximately(float a, float b) => S.Abs(b - a) < Max(1e-6f * Max(S.Abs(a), S.Abs(b)), 1e-6f);
+	}
+
+	public struct Color
+	{
+		public float r, g, b, a;
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public Color(float r, float g, float b) : this(r, g, b, 1) { }
+		public static Color white => new Color(1, 1, 1);
+		public static Color black => new Color(0, 0, 0);
+		public static Color grey => new Color(0.5f, 0.5f, 0.5f);
+		public static Color gray => grey;
+		public static Color red => new Color(1, 0, 0);
+		public static Color green => new Color(0, 1, 0);
+		public static Color blue => new Color(0, 0, 1);
+		public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
+		public static Color clear => new Color(0, 0, 0, 0);
+		public static Color Lerp(Color x, Color y, float t)
+		{
+			t = Mathf.Clamp01(t);
+			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
+		}
+		public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
+		public static bool operator !=(Color x, Color y) => !(x == y);
+		public override bool Equals(object o) => o is Color c && this == c;
+		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
+		public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
+	}
+
+	public struct Rect
+	{
+		public float x, y, width, height;
+		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public float xMin => x;
+		public float yMin => y;
+		public float xMax => x + width;
+		public float yMax => y + height;
+		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
+		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
+		public bool Contains(Vector3 p) => Contains((Vector2)p);
+		public override string ToString() => $"(x:{x:F2}, y:{y:F2}, width:{width:F2}, height:{height:F2})";
+	}
+
+	public struct Ray
+	{
+		Vector3 o, d;
+		public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
+		public Vector3 origin { get => o; set => o = value; }
+		public Vector3 direction { get => d; set => d = value.normalized; }
+		public Vector3 GetPoint(float distance) => o + d * distance;
+	}
+
+	public static class Random
+	{
+		static System.Random rng = new System.Random();
+		public static int seed { set => rng = new System.Random(value); }
+		public static float value => (float)rng.NextDouble();
+		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
+		public static float Range(float min, float max) => min + (max - min) * (float)rng.NextDouble();
+	}
+
+	public struct Keyframe
+	{
+		public float time, value, inTangent, outTangent;
+		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0; }
+		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+	}
+
+	public class AnimationCurve
+	{
+		Keyframe[] k;
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		public Keyframe[] keys
+		{
+			get => (Keyframe[])k.Clone();
+			set { k = value == null ? new Keyframe[0] : (Keyframe[])value.Clone(); Array.Sort(k, (p, q) => p.time.CompareTo(q.time)); }
+		}
+		public int length => k.Length;
+		public Keyframe this[int i] => k[i];
+		public int AddKey(Keyframe key)
+		{
+			var l = new System.Collections.Generic.List<Keyframe>(k) { key }; keys = l.ToArray();
+			return Array.IndexOf(k, key);
+		}
+		/// Clamped at the ends; cubic Hermite between keys with their out/in tangents, as Unity.
+		public float Evaluate(float t)
+		{
+			if (k.Length == 0) return 0;
+			if (t <= k[0].time) return k[0].value;
+			if (t >= k[k.Length - 1].time) return k[k.Length - 1].value;
+			int i = 0; while (t > k[i + 1].time) i++;
+			Keyframe a = k[i], b = k[i + 1];
+			float dt = b.time - a.time; if (dt <= 0) return b.value;
+			if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent)) return a.value;
+			float s = (t - a.time) / dt, s2 = s * s, s3 = s2 * s;
+			return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * a.outTangent * dt + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * b.inTangent * dt;
+		}
+		public static AnimationCurve Linear(float t0, float v0, float t1, float v1)
+		{
+			float tg = (v1 - v0) / (t1 - t0);
+			return new AnimationCurve(new Keyframe(t0, v0, 0, tg), new Keyframe(t1, v1, tg, 0));
+		}
+		public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
+	}
+}
