@@ -24,14 +24,16 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability => Host.Reachability;
 		public static int loadedLevel { get; internal set; }
 
-		/// The switch happens at the end of the current frame (or of the next frame, if called between frames).
-		public static AsyncOperation LoadLevelAsync(int index)
+		/// Loads over a frame: the switch happens at the end of the next frame after this one, so the
+		/// current scene shows one more frame (a loading overlay is seen). LoadLevel switches at the end of this frame.
+		public static AsyncOperation LoadLevelAsync(int index) => Load(index, Time.frameCount);
+		public static void LoadLevel(int index) => Load(index, -1);
+		static AsyncOperation Load(int index, int frame)
 		{
 			var op = new AsyncOperation();
-			Engine.pendingLoads.Add((index, op));
+			Engine.pendingLoads.Add((index, op, frame));
 			return op;
 		}
-		public static void LoadLevel(int index) => LoadLevelAsync(index);
 		public static void OpenURL(string url) => Host.Print("OpenURL: " + url);
 		public static void Quit() { PlayerPrefs.Save(); Host.Print("Quit"); }
 	}
@@ -75,12 +77,8 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		string t; byte[] b;
-		public TextAsset() : this("") { }
-		public TextAsset(string text) { t = text; }
-		internal TextAsset(byte[] bytes) { b = bytes; }
-		public string text => t ??= System.Text.Encoding.UTF8.GetString(b);
-		public byte[] bytes => b ??= System.Text.Encoding.UTF8.GetBytes(t);
+		public TextAsset(string text) { this.text = text; }
+		public string text { get; }
 	}
 
 	/// From the Resources folders the build ships (copied to <AppContext.BaseDirectory>/Resources):
@@ -118,7 +116,7 @@ namespace UnityEngine
 		{
 			string name = Path.GetFileNameWithoutExtension(file);
 			if (textExt.Contains(Path.GetExtension(file).ToLowerInvariant()) && type.IsAssignableFrom(typeof(TextAsset)))
-				return new TextAsset(File.ReadAllBytes(file)) { name = name };
+				return new TextAsset(File.ReadAllText(file)) { name = name };
 			return Blank(name, type);
 		}
 		static Object Blank(string name, Type type)
@@ -146,7 +144,6 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		public static bool supportsVibration => true;
-		public static string deviceModel => "Phone";
 	}
 }
 

@@ -34,8 +34,7 @@ namespace UnityEngine
 			float h = HalfHeight(v.z);
 			return new Vector3((v.x / (h * aspect) * 0.5f + 0.5f) * W, (v.y / h * 0.5f + 0.5f) * H, v.z);
 		}
-		public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / W, s.y / H, s.z); }
-		public Vector3 ScreenToWorldPoint(Vector3 s)
+		Vector3 ScreenToWorldPoint(Vector3 s)
 		{
 			float x = s.x / W * 2 - 1, y = s.y / H * 2 - 1, h = HalfHeight(s.z);
 			return transform.position + transform.rotation * new Vector3(x * h * aspect, y * h, s.z);
@@ -60,7 +59,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
-		public Rigidbody attachedRigidbody { get { for (var t = transform; t != null; t = t.parent) { var r = t.go.rigidbody; if (r) return r; } return null; } }
 		/// The local box a raycast hits; false when this collider is not hit by rays.
 		internal virtual bool Box(out Vector3 center, out Vector3 size) { center = Vector3.zero; size = Vector3.one; return true; }
 	}
@@ -68,11 +66,6 @@ namespace UnityEngine
 	{
 		public Vector3 center, size = Vector3.one;
 		internal override bool Box(out Vector3 c, out Vector3 s) { c = center; s = size; return true; }
-	}
-	public class SphereCollider : Collider
-	{
-		public Vector3 center; public float radius = 0.5f;
-		internal override bool Box(out Vector3 c, out Vector3 s) { c = center; s = Vector3.one * radius * 2; return true; }
 	}
 	/// Hit as the mesh's box: a quad is flat (1 x 1), a plane 10 x 10, anything else a unit box.
 	public class MeshCollider : Collider
@@ -88,10 +81,9 @@ namespace UnityEngine
 	}
 	public class WheelCollider : Collider
 	{
-		public float motorTorque, brakeTorque, steerAngle, radius = 0.5f, suspensionDistance = 0.1f, mass = 20;
+		public float motorTorque, brakeTorque, steerAngle, radius = 0.5f;
 		/// Held as set (there is no simulation); the host may set it.
 		public float rpm { get; set; }
-		public Vector3 center;
 		internal override bool Box(out Vector3 c, out Vector3 s) { c = s = Vector3.zero; return false; }
 	}
 
@@ -104,9 +96,8 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity, centerOfMass;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
+		public Vector3 velocity, centerOfMass;
+		public float drag, mass = 1;
 		public RigidbodyConstraints constraints;
 	}
 
@@ -114,19 +105,16 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
 		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
 		public float distance { get; internal set; }
 	}
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~4, IgnoreRaycastLayer = 4, AllLayers = ~0;
+		public const int DefaultRaycastLayers = ~4;
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) => Raycast(ray, out hitInfo, distance, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray, float distance = float.PositiveInfinity) => Raycast(ray, out _, distance, DefaultRaycastLayers);
 		/// The nearest enabled collider of an active object the ray enters (rays starting inside a collider do not hit it).
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
@@ -143,20 +131,19 @@ namespace UnityEngine
 					if (ls.x == 0 || ls.y == 0 || ls.z == 0) continue;
 					Vector3 o = tr.InverseTransformPoint(ray.origin) - center;
 					Vector3 d = tr.InverseTransformPoint(ray.origin + ray.direction) - tr.InverseTransformPoint(ray.origin);
-					float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity; int axis = 0;
+					float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 					bool miss = false;
 					for (int i = 0; i < 3 && !miss; i++)
 					{
 						float h = size[i] * 0.5f;
 						if (Math.Abs(d[i]) < 1e-9f) { if (Math.Abs(o[i]) > h) miss = true; continue; }
 						float t1 = (-h - o[i]) / d[i], t2 = (h - o[i]) / d[i];
-						if (Math.Min(t1, t2) > tmin) { tmin = Math.Min(t1, t2); axis = i; }
+						tmin = Math.Max(tmin, Math.Min(t1, t2));
 						tmax = Math.Min(tmax, Math.Max(t1, t2));
 					}
 					if (miss || tmin < 0 || tmax < tmin || tmin > best) continue;
-					Vector3 n = Vector3.zero; n[axis] = d[axis] > 0 ? -1 : 1;
 					best = tmin; found = true;
-					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(tmin), distance = tmin, normal = tr.TransformDirection(n) };
+					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(tmin), distance = tmin };
 				}
 			}
 			return found;

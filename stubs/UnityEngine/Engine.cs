@@ -13,11 +13,10 @@ namespace UnityEngine
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> pendingDestroy = new List<Object>();
-		internal static List<(Object obj, float time)> delayedDestroy = new List<(Object, float)>();
 		internal static List<Timer> invokes = new List<Timer>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static Dictionary<int, Action> scenes = new Dictionary<int, Action>();
-		internal static List<(int level, AsyncOperation op)> pendingLoads = new List<(int, AsyncOperation)>();
+		internal static List<(int level, AsyncOperation op, int frame)> pendingLoads = new List<(int, AsyncOperation, int)>();
 		static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
 		/// A method by name in the class or its bases (private too), with no parameter or, when oneArg, one.
@@ -80,24 +79,24 @@ namespace UnityEngine
 		{
 			Time.Advance(Host.FrameTime);
 			Input.BeginFrame();
-			foreach (var d in delayedDestroy.ToArray()) if (d.time <= Time.time) { delayedDestroy.Remove(d); Object.Destroy(d.obj); }
 			foreach (var b in Behaviours()) if (b.live && !b.started && !b.destroyed) { b.started = true; Call(b, "Start"); }
 			foreach (var b in Behaviours()) if (b.live && b.started && !b.destroyed) Call(b, "Update");
 			double now = Time.timeD + 1e-5;
 			foreach (var t in invokes.Where(t => t.due <= now).OrderBy(t => t.due).ToList())
 			{
-				if (!invokes.Contains(t)) continue;
-				if (!t.mb || !t.mb.go.activeInHierarchy) { invokes.Remove(t); continue; }
-				if (t.rate < 0) invokes.Remove(t); else t.due += Math.Max(t.rate, 0.0001f);
-				var m = Find(t.mb.GetType(), t.method, false);
-				if (m == null) Debug.LogError("Trying to Invoke method: " + t.mb.GetType().Name + "." + t.method + " couldn't be called.");
-				else Call(t.mb, t.method);
+				while (invokes.Contains(t)) // a repeat rate shorter than the frame fires several times
+				{
+					if (!t.mb || !t.mb.go.activeInHierarchy) { invokes.Remove(t); break; }
+					if (t.rate < 0) invokes.Remove(t); else t.due += Math.Max(t.rate, 0.0001f);
+					if (Find(t.mb.GetType(), t.method, false) == null) Debug.LogError("Trying to Invoke method: " + t.mb.GetType().Name + "." + t.method + " couldn't be called.");
+					else Call(t.mb, t.method);
+					if (t.rate <= 0 || t.due > now) break;
+				}
 			}
 			foreach (var c in coroutines.ToArray())
 			{
 				if (!coroutines.Contains(c) || c.frame == Time.frameCount) continue;
 				if (!c.owner || !c.owner.go.activeInHierarchy) { coroutines.Remove(c); continue; }
-				if (c.waitFor is float until && until > now) continue;
 				if (c.waitFor is Coroutine inner && !inner.done || c.waitFor is AsyncOperation op && !op.isDone) continue;
 				Resume(c);
 			}
@@ -113,8 +112,7 @@ namespace UnityEngine
 			try { more = c.routine.MoveNext(); }
 			catch (Exception e) { more = false; Report(e, c.owner, "coroutine"); }
 			if (!more) { c.done = true; coroutines.Remove(c); return; }
-			object cur = c.routine.Current;
-			c.waitFor = cur is WaitForSeconds w ? (object)(float)(Time.timeD + w.seconds) : cur;
+			c.waitFor = c.routine.Current;
 		}
 
 		internal static void EndOfFrame()
@@ -124,7 +122,8 @@ namespace UnityEngine
 				var o = pendingDestroy[0]; pendingDestroy.RemoveAt(0);
 				if (o) DestroyNow(o);
 			}
-			var loads = pendingLoads.ToList(); pendingLoads.Clear();
+			var loads = pendingLoads.Where(l => l.frame < Time.frameCount).ToList();
+			pendingLoads.RemoveAll(loads.Contains);
 			foreach (var l in loads) { LoadLevel(l.level); l.op.isDone = true; l.op.progress = 1; }
 		}
 
@@ -173,7 +172,7 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			foreach (var g in objects.ToArray()) if (g.transform.parent_ == null) DestroyNow(g);
-			objects.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear(); pendingLoads.Clear();
+			objects.Clear(); pendingDestroy.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear(); pendingLoads.Clear();
 		}
 
 		/// Instantiate: the whole hierarchy with each component's fields, references inside it pointing at the clones.

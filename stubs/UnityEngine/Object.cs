@@ -39,7 +39,6 @@ namespace UnityEngine
 
 		/// Destroyed at the end of the current frame (a second call is harmless).
 		public static void Destroy(Object obj) { if (obj && !Engine.pendingDestroy.Contains(obj)) Engine.pendingDestroy.Add(obj); }
-		public static void Destroy(Object obj, float t) { if (t <= 0) Destroy(obj); else Engine.delayedDestroy.Add((obj, Time.time + t)); }
 		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -65,7 +64,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Engine.Clone(original, null, default);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, default);
 
 		internal Object ShallowCopy() { var o = (Object)MemberwiseClone(); o.id = ++lastId; o.destroyed = false; return o; }
 	}
@@ -114,30 +112,18 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component GetComponent(Type type) => comps.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-		public Component GetComponent(string type) => comps.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
 		public T[] GetComponents<T>() => comps.Where(c => !c.destroyed).OfType<T>().ToArray();
-		public T GetComponentInChildren<T>() where T : Component => GetComponentsInChildren<T>().FirstOrDefault();
-		public T[] GetComponentsInChildren<T>() where T : Component
-		{
-			var r = new List<T>(GetComponents<T>());
-			foreach (Transform ch in transform) if (ch.go.activeSelf) r.AddRange(ch.go.GetComponentsInChildren<T>());
-			return r.ToArray();
-		}
 
 		public Renderer renderer => GetComponent<Renderer>();
 		public Collider collider => GetComponent<Collider>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public Camera camera => GetComponent<Camera>();
 
-		public bool CompareTag(string t) => tag == t;
 		public static GameObject Find(string name)
 		{
 			if (name.Contains('/')) { var parts = name.TrimStart('/').Split('/', 2); var r = Find(parts[0]); return r ? r.transform.Find(parts[1])?.gameObject : null; }
 			return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 
 		public static GameObject CreatePrimitive(PrimitiveType type)
 		{
@@ -145,7 +131,6 @@ namespace UnityEngine
 			go.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = type.ToString() };
 			go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { name = "Default-Diffuse" };
 			if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>();
-			else if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
 			else go.AddComponent<MeshCollider>().sharedMesh = go.GetComponent<MeshFilter>().sharedMesh;
 			return go;
 		}
@@ -175,12 +160,7 @@ namespace UnityEngine
 		public Collider collider => go.collider;
 		public Rigidbody rigidbody => go.rigidbody;
 		public Camera camera => go.camera;
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();
-		public bool CompareTag(string t) => go.tag == t;
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
@@ -195,7 +175,6 @@ namespace UnityEngine
 			get => enabled_;
 			set { if (enabled_ == value) return; enabled_ = value; if (go != null && !destroyed) Engine.Refresh(go, false); }
 		}
-		public bool isActiveAndEnabled => enabled_ && go.activeInHierarchy;
 	}
 
 	public class Coroutine : YieldInstruction
@@ -207,12 +186,6 @@ namespace UnityEngine
 		internal int frame;
 	}
 	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -220,11 +193,9 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
-			=> Engine.invokes.Add(new Engine.Timer { mb = this, method = methodName, due = Time.time + time, rate = repeatRate });
+			=> Engine.invokes.Add(new Engine.Timer { mb = this, method = methodName, due = Time.timeD + time, rate = repeatRate });
 		public void CancelInvoke() => Engine.invokes.RemoveAll(t => t.mb == (object)this);
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(t => t.mb == (object)this && t.method == methodName);
-		public bool IsInvoking(string methodName) => Engine.invokes.Exists(t => t.mb == (object)this && t.method == methodName);
-		public bool IsInvoking() => Engine.invokes.Exists(t => t.mb == (object)this);
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -233,14 +204,5 @@ namespace UnityEngine
 			Engine.Resume(c);
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			var m = Engine.Find(GetType(), methodName, value != null);
-			return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null));
-		}
-		public void StopCoroutine(string methodName) => Engine.coroutines.RemoveAll(c => c.owner == (object)this && c.routine.GetType().Name.Contains("<" + methodName + ">"));
-		public void StopCoroutine(IEnumerator routine) => Engine.coroutines.RemoveAll(c => c.routine == routine);
-		public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == (object)this);
 	}
 }

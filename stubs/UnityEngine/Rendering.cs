@@ -77,7 +77,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
-		public Mesh mesh { get => sharedMesh; set => sharedMesh = value; }
 	}
 
 	public class TextMesh : Component
@@ -98,17 +97,14 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		Dictionary<string, float> floats = new Dictionary<string, float>();
-		Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
 		{
 			name = source.name; shader = source.shader; color = source.color; mainTexture = source.mainTexture;
-			floats = new Dictionary<string, float>(source.floats); colors = new Dictionary<string, Color>(source.colors);
+			floats = new Dictionary<string, float>(source.floats);
 		}
 		public void SetFloat(string propertyName, float value) => floats[propertyName] = value;
 		public float GetFloat(string propertyName) => floats.TryGetValue(propertyName, out var v) ? v : 0;
-		public void SetColor(string propertyName, Color value) { if (propertyName == "_Color") color = value; else colors[propertyName] = value; }
-		public Color GetColor(string propertyName) => propertyName == "_Color" ? color : colors.TryGetValue(propertyName, out var v) ? v : Color.clear;
 	}
 
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
@@ -137,7 +133,6 @@ namespace UnityEngine
 		public Color[] GetPixels() => (Color[])pixels.Clone();
 		public void SetPixels(Color[] colors) => Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length));
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 		/// Copies from RenderTexture.active (the screen reads as black).
 		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
 		{
@@ -216,14 +211,10 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public float length;
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-			=> new AudioClip { name = name, length = lengthSamples / (float)Math.Max(frequency, 1) };
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name };
 	}
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1;
 		/// Prints "Sound: <clip name>".
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => Host.Print("Sound: " + clip.name);
 	}

@@ -8,17 +8,15 @@ namespace UnityEngine
 		internal static double timeD, realD;
 		public static float time => (float)timeD;
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1;
 		public static float realtimeSinceStartup => (float)realD;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; private set; }
 		internal static void Advance(float step)
 		{
-			unscaledDeltaTime = step; deltaTime = step * timeScale;
+			deltaTime = step * timeScale;
 			timeD += deltaTime; realD += step; frameCount++;
 		}
-		internal static void Reset() { timeD = realD = 0; deltaTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { timeD = realD = 0; deltaTime = 0; timeScale = 1; frameCount = 0; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -54,7 +52,6 @@ namespace UnityEngine
 		public static Touch[] touches { get; internal set; } = new Touch[0];
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
-		public static bool multiTouchEnabled { get; set; } = true;
 
 		public static bool GetMouseButton(int button) => button >= 0 && button < 3 && held[button];
 		public static bool GetMouseButtonDown(int button) => button >= 0 && button < 3 && down[button];
@@ -63,7 +60,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0;
-		public static bool anyKey => keys.Count > 0 || held[0] || held[1] || held[2];
 
 		/// Edges: a change the host made since the last frame is seen during this frame only.
 		internal static void BeginFrame()
@@ -85,11 +81,9 @@ namespace UnityEngine
 	{
 		public static int width { get; internal set; } = 1024;
 		public static int height { get; internal set; } = 768;
-		public static bool fullScreen { get; set; }
-		public static void SetResolution(int width, int height, bool fullscreen) => SetResolution(width, height, fullscreen, 0);
 		public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
 		{
-			Screen.width = width; Screen.height = height; fullScreen = fullscreen;
+			Screen.width = width; Screen.height = height;
 		}
 	}
 }
