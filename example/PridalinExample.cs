@@ -25,16 +25,32 @@ public static class PridalinExample
 		Scenes.UICamera = cam;
 		Animation2D.CacheAnimation2D(10);
 
-		// Scroll view: eight elements, locked from the sixth on.
-		PRIDALINScrollView.CreateScrollView("YOUR_CREATION_KEY");
-		PRIDALINScrollView view = GameObject.Find("ScrollView").GetComponent<PRIDALINScrollView>();
-		view.transform.parent = root.transform;
-		view.transform.position = new Vector3(-3.5f, 1, 0);
-		Transform full = view.transform.FindChild("FullParent");
-		view.BGRenderer = full.FindChild("BG").renderer;
-		view.ForeGround = full.FindChild("ForeGround");
-		view.AllElements = full.FindChild("MainParent").FindChild("AllElements");
-		view.AddForeGroundColliders("YOUR_CREATION_KEY");
+		// Scroll view: eight elements, locked from the sixth on. It is laid out as a scene holds it
+		// (ScrollView/FullParent/{BG, ForeGround, MainParent/AllElements}); CreateScrollView is kept
+		// behind its creation key.
+		PRIDALINScrollView view = Scenes.Obj("ScrollView", new Vector3(-3.5f, 1, 0), root.transform).AddComponent<PRIDALINScrollView>();
+		Transform full = Scenes.Obj("FullParent", Vector3.zero, view.transform).transform;
+		full.localPosition = new Vector3(0, 0, -0.06986117f);
+		GameObject bg = Scenes.Box("BG", Vector3.zero, Vector3.one, full);
+		bg.transform.localPosition = new Vector3(3.568745f, 0, 0.06986117f);
+		bg.transform.localScale = new Vector3(7.13749f, 1.624954f, 1);
+		bg.GetComponent<BoxCollider>().size = new Vector3(1, 1, 0.01f);
+		GameObject fg = Scenes.Box("ForeGround", Vector3.zero, Vector3.one, full, false);
+		fg.transform.localPosition = new Vector3(3.568745f, 0, -0.1590052f);
+		fg.transform.localScale = bg.transform.localScale;
+		foreach (float x in new[] { 500.5f, -500.5f })
+		{
+			BoxCollider side = fg.AddComponent<BoxCollider>();
+			side.center = new Vector3(x, 0, -0.01f);
+			side.size = new Vector3(1000, 1, 0.01f);
+		}
+		Transform mainParent = Scenes.Obj("MainParent", Vector3.zero, full).transform;
+		mainParent.localPosition = new Vector3(3.568745f, 0, 0.06986117f);
+		view.AllElements = Scenes.Obj("AllElements", Vector3.zero, mainParent).transform;
+		view.AllElements.localPosition = new Vector3(-3.405421f, 0, -0.07000577f);
+		view.AllElements.localScale = Vector3.one * 0.84f;
+		view.BGRenderer = bg.renderer;
+		view.ForeGround = fg.transform;
 		view._UICamera = cam;
 		view.EventDelegate = Scenes.Obj("ScrollEvents", Vector3.zero).AddComponent<ScrollEvents>();
 		view.doGetTouchDownEvent = true;
