@@ -15,20 +15,12 @@ public static class PridalinExample
 
 	static void Say(string s) { Host.Log.WriteLine(s); Host.Log.Flush(); }
 
-	public static void Run()
+	/// Scroll view: eight elements, locked from the sixth on, the delegate printing its events. It is
+	/// laid out as a scene holds it (ScrollView/FullParent/{BG, ForeGround, MainParent/AllElements});
+	/// CreateScrollView is kept behind its creation key.
+	public static PRIDALINScrollView ScrollView(Camera cam)
 	{
-		GameObject root = new GameObject("PridalinExample");
-		Scenes.Root = root.transform;
-		Camera cam = Scenes.Obj("UICamera", new Vector3(0, 0, -10)).AddComponent<Camera>();
-		cam.orthographic = true;
-		cam.orthographicSize = 5;
-		Scenes.UICamera = cam;
-		Animation2D.CacheAnimation2D(10);
-
-		// Scroll view: eight elements, locked from the sixth on. It is laid out as a scene holds it
-		// (ScrollView/FullParent/{BG, ForeGround, MainParent/AllElements}); CreateScrollView is kept
-		// behind its creation key.
-		PRIDALINScrollView view = Scenes.Obj("ScrollView", new Vector3(-3.5f, 1, 0), root.transform).AddComponent<PRIDALINScrollView>();
+		PRIDALINScrollView view = Scenes.Obj("ScrollView", new Vector3(-3.5f, 1, 0)).AddComponent<PRIDALINScrollView>();
 		Transform full = Scenes.Obj("FullParent", Vector3.zero, view.transform).transform;
 		full.localPosition = new Vector3(0, 0, -0.06986117f);
 		GameObject bg = Scenes.Box("BG", Vector3.zero, Vector3.one, full);
@@ -67,6 +59,20 @@ public static class PridalinExample
 		}
 		view.LockSinceIndex = 5;
 		view.Locks(true);
+		return view;
+	}
+
+	public static void Run()
+	{
+		GameObject root = new GameObject("PridalinExample");
+		Scenes.Root = root.transform;
+		Camera cam = Scenes.Obj("UICamera", new Vector3(0, 0, -10)).AddComponent<Camera>();
+		cam.orthographic = true;
+		cam.orthographicSize = 5;
+		Scenes.UICamera = cam;
+		Animation2D.CacheAnimation2D(10);
+
+		PRIDALINScrollView view = ScrollView(cam);
 
 		// A button moved for the screen's aspect, a cube to tween, a camera to zoom.
 		GameObject button = Scenes.Box("RepositionedButton", new Vector3(5, -3, 0), new Vector3(1, 0.5f, 0.1f));

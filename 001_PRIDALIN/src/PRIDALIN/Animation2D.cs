@@ -76,7 +76,7 @@ namespace PRIDALIN
         // stops and deactivates all active animations
         public static void StopAndRemoveAllAnimations( this Transform transform )
         {
-            for(int i = 0; i<activeAnimationsTweens.Count; i++)
+            for(int i = activeAnimationsTweens.Count - 1; i >= 0; i--)
                 if( activeAnimationsTweens[i].objTransform == transform )
                     activeAnimationsTweens[i].DeactivateAndAddToPool();
         }

@@ -81,7 +81,7 @@ namespace PRIDALIN
 		public Transform ForeGround; //ForeGroundTransform that element which is enables us to drag easily (it is far away from camera view) and DO NOT accept ray cast events
 
 		public Rect ScrollRect; // current rect of scroll
-		private bool previousTouchExist = true;
+		private bool previousTouchExist = false;
 
 		#endregion
 
