@@ -8,7 +8,7 @@ public class DrivingTests : World
 	/// Level 1 of episode 1, driving, after the controls' screen rects are set (0.1 s after the load).
 	void Drive()
 	{
-		Host.LoadScene(0); Host.Step(); Host.LoadScene(1); Host.Step();
+		Episode(1);
 		Run("tap Button_Level_1", "wait 0.2");
 		car = Get<CarControllSystem_WheelColliders>("PlayerCar");
 	}

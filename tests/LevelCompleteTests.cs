@@ -4,10 +4,6 @@ using Xunit;
 
 public class LevelCompleteTests : World
 {
-	static void Episode(int n) { Host.LoadScene(0); Host.Step(); Host.LoadScene(n); Host.Step(); }
-
-	static bool At(string anchor) { return Find(anchor).transform.position == Find("SecondaryCamera").transform.position; }
-
 	static int StarsShown() { return Enumerable.Range(1, 3).Count(k => Shows("Star_3d_" + k)); }
 
 	[Fact]

@@ -4,11 +4,6 @@ using Xunit;
 
 public class LevelListTests : World
 {
-	/// The episode as the game reaches it: the main menu's first frame writes the save defaults.
-	static void Episode(int n) { Host.LoadScene(0); Host.Step(); Host.LoadScene(n); Host.Step(); }
-
-	static bool At(string anchor) { return Find(anchor).transform.position == Find("SecondaryCamera").transform.position; }
-
 	static string Star(int level, int k) { return Get<Renderer>("Star_Level_" + level + "_" + k).sharedMaterial.name; }
 
 	[Fact]

@@ -4,10 +4,6 @@ using Xunit;
 
 public class LivesTests : World
 {
-	static void Episode(int n) { Host.LoadScene(0); Host.Step(); Host.LoadScene(n); Host.Step(); }
-
-	static bool At(string anchor) { return Find(anchor).transform.position == Find("SecondaryCamera").transform.position; }
-
 	int Vibrations() { return Regex.Matches(Log, "^Vibrate", RegexOptions.Multiline).Count; }
 
 	[Fact]

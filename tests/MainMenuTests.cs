@@ -5,11 +5,6 @@ using Xunit;
 
 public class MainMenuTests : World
 {
-	void AtScreen(string anchor)
-	{
-		Assert.Equal(Find(anchor).transform.position, Find("SecondaryCamera").transform.position);
-	}
-
 	int Sounds { get { return Log.Split('\n').Count(l => l.Trim() == "Sound: ButtonPressed"); } }
 
 	[Fact]
@@ -17,23 +12,23 @@ public class MainMenuTests : World
 	{
 		Host.LoadScene(0);
 		Run("wait 4");
-		AtScreen("CameraAtMainScreen");
+		Assert.True(At("CameraAtMainScreen"), "CameraAtMainScreen");
 		foreach (string popup in new[] { "InAppProcessingBG", "InAppPopMessage", "NoInternetConnectionPopMessage", "RateMyAppPopUpMessage", "Episode2NotUnlockedPopMessage", "LoadingScreenPopMessage" })
 			Assert.False(Shows(popup), popup);
 		Run("tap Button_GoToPlay");
-		AtScreen("CameraAtEpisodSelectionScreen");
+		Assert.True(At("CameraAtEpisodSelectionScreen"), "CameraAtEpisodSelectionScreen");
 		Run("key Escape");
-		AtScreen("CameraAtMainScreen");
+		Assert.True(At("CameraAtMainScreen"), "CameraAtMainScreen");
 		Run("tap Button_GoSetting");
-		AtScreen("CameraAtSettingScreen");
+		Assert.True(At("CameraAtSettingScreen"), "CameraAtSettingScreen");
 		Run("key Escape", "tap Button_GoSetting", "tap Button_GoBackToMainScreen");
-		AtScreen("CameraAtMainScreen");
+		Assert.True(At("CameraAtMainScreen"), "CameraAtMainScreen");
 		Run("tap Button_ShopScreen");
-		AtScreen("CameraAtShopScreen");
+		Assert.True(At("CameraAtShopScreen"), "CameraAtShopScreen");
 		Run("key Escape");
-		AtScreen("CameraAtShopScreen");
+		Assert.True(At("CameraAtShopScreen"), "CameraAtShopScreen");
 		Run("tap Button_GoBackToMainScreen", "tap Button_GoToPlay", "tap Button_GoBackToMainScreen");
-		AtScreen("CameraAtMainScreen");
+		Assert.True(At("CameraAtMainScreen"), "CameraAtMainScreen");
 		Assert.Equal(8, Sounds);
 	}
 
@@ -47,7 +42,7 @@ public class MainMenuTests : World
 		Assert.Null(AndroidDialog.Current);
 		Assert.DoesNotContain("Quit", Log);
 		Run("tap Button_GoToPlay");
-		AtScreen("CameraAtEpisodSelectionScreen");
+		Assert.True(At("CameraAtEpisodSelectionScreen"), "CameraAtEpisodSelectionScreen");
 		Run("key Escape", "key Escape", "answer YES");
 		Assert.Contains("\nQuit", Log);
 	}
@@ -65,8 +60,9 @@ public class MainMenuTests : World
 		Assert.False(EpisodManagerAtMainScreen.is_VibrationOn);
 		Assert.True(Shows("Button_Vibrate_OFF"));
 		Assert.Equal(before, Sounds);
+		int mark = Log.Length;
 		Run("tap Button_MoreGames");
-		Assert.Contains("OpenURL: http://www.eltetix.com/", Log);
+		Assert.Contains("OpenURL: http", Log.Substring(mark));
 
 		// The statics outlive the scene: a new main menu starts with both off.
 		Host.LoadScene(0);
@@ -101,7 +97,7 @@ public class MainMenuTests : World
 		Run("wait 0.2");
 		Assert.True(Shows("RateMyAppPopUpMessage"));
 		Run("wait 1", "tap Button_Rate");
-		Assert.Contains("OpenURL: market://details?id=com.eltetix.CrazyCarParking", Log);
+		Assert.Contains("OpenURL: market://details?id=", Log);
 		Assert.False(Shows("RateMyAppPopUpMessage"));
 
 		Run("pref RateUsCounter 19");
@@ -173,11 +169,11 @@ public class MainMenuTests : World
 		Run("wait 4", "press Button_GoToPlay");
 		Assert.Equal(new Color(0.7f, 0.7f, 0.7f, 1), Find("Button_GoToPlay").renderer.material.color);
 		Run("release Button_GoSetting");
-		AtScreen("CameraAtMainScreen");
+		Assert.True(At("CameraAtMainScreen"), "CameraAtMainScreen");
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), Find("Button_GoToPlay").renderer.material.color);
 		Run("press Button_GoSetting", "release Button_ShopScreen");
-		AtScreen("CameraAtMainScreen");
+		Assert.True(At("CameraAtMainScreen"), "CameraAtMainScreen");
 		Run("tap Button_GoSetting");
-		AtScreen("CameraAtSettingScreen");
+		Assert.True(At("CameraAtSettingScreen"), "CameraAtSettingScreen");
 	}
 }

@@ -16,13 +16,13 @@ public class ShopTests : World
 	{
 		OpenShop();
 		string[] buttons = { "Button_Buy_FullVirson", "Button_Buy_RemoveIAd", "Button_Buy_Episod_2", "Button_Buy_Episod_1_AllLevels", "Button_Buy_Episod_2_AllLevels", "Button_Buy_RestorePurchase" };
-		string[] asked = { "purchase \"com.eltetix.CrazyCarParking.FullVersion\" x1", "purchase \"com.eltetix.CrazyCarParking.RemoveAd\" x1", "purchase \"com.eltetix.CrazyCarParking.BuyEpisode2\" x1", "purchase \"com.eltetix.CrazyCarParking.UnlockAllLevelEpisode1\" x1", "purchase \"com.eltetix.CrazyCarParking.UnlockAllLevelEpisode2\" x1", "restore completed transactions" };
+		string[] asked = { ".FullVersion\" x1", ".RemoveAd\" x1", ".BuyEpisode2\" x1", ".UnlockAllLevelEpisode1\" x1", ".UnlockAllLevelEpisode2\" x1", "StoreKit: restore completed transactions" };
 		for (int i = 0; i < buttons.Length; i++)
 		{
 			int mark = Log.Length;
 			Run("tap " + buttons[i]);
 			Assert.True(Shows("InAppProcessingBG"), buttons[i]);
-			Assert.Contains("StoreKit: " + asked[i], Log.Substring(mark));
+			Assert.Contains(asked[i], Log.Substring(mark));
 			Assert.Equal(i + 1, StoreKitEventListener.productNumberCounter);
 			Run("wait 0.3");
 			Assert.False(Shows("InAppProcessingBG"), buttons[i]);

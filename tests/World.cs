@@ -48,6 +48,12 @@ public abstract class World : IDisposable
 
 	protected string Log { get { return log.ToString(); } }
 
+	/// The episode as the game reaches it: the main menu's first frame writes the save defaults.
+	protected static void Episode(int n) { Host.LoadScene(0); Host.Step(); Host.LoadScene(n); Host.Step(); }
+
+	/// Whether the UI camera sits at that screen's anchor.
+	protected static bool At(string anchor) { return Find(anchor).transform.position == Find("SecondaryCamera").transform.position; }
+
 	#region Statics
 
 	static IEnumerable<FieldInfo> StaticFields()
