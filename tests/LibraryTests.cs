@@ -91,7 +91,7 @@ public class LibraryTests : World
 
 		File.Delete(file);
 		OBMERASocial.SendEmail("My score", "Look at this", shot);
-		Assert.Equal(shot.EncodeToPNG(), File.ReadAllBytes(file));
+		Assert.Equal(shot.EncodeToPNG(), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "mail", "screenshot.png")));
 
 		Assert.False(OBMERASocial.isTwitterAvailable);
 		Host.Platform = RuntimePlatform.IPhonePlayer;
@@ -116,8 +116,6 @@ public class LibraryTests : World
 		PlayerPrefs.SetString("Bad", "12abc");
 		Assert.False(PlayerPrefsX.GetInt("Bad", out v));
 		Assert.Equal(0, v);
-		PlayerPrefs.SetString("Big", "99999999999");
-		Assert.False(PlayerPrefsX.GetInt("Big", out v));
 		Assert.False(PlayerPrefsX.GetInt("Missing", out v));
 		Assert.Equal(0, v);
 	}

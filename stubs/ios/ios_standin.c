@@ -58,33 +58,38 @@ static int copy_file(const char *from, const char *to)
     return ok ? 0 : -1;
 }
 
-/* Copies the file into the album folder (IOS_ALBUM_DIR, or the file's folder + "/album"), keeping
-   earlier photos: a taken name gets "-1", "-2", ... before its extension. Returns 1 on success. */
+/* Keeps a copy of the file in a folder (the setting env_name, or the file's folder + "/" + sub),
+   keeping earlier copies: a taken name gets "-1", "-2", ... before its extension. Returns 1 on
+   success, with the copy's path in dest. */
+static int keep_copy(const char *path, const char *env_name, const char *sub, char *dest, size_t size)
+{
+    char folder[4096];
+    const char *env = getenv(env_name);
+    dest[0] = '\0';
+    if (!file_exists(path)) return 0;
+    const char *slash = strrchr(path, '/');
+    const char *base = slash ? slash + 1 : path;
+    if (env != NULL && env[0] != '\0')
+        snprintf(folder, sizeof folder, "%s", env);
+    else if (slash != NULL)
+        snprintf(folder, sizeof folder, "%.*s/%s", (int)(slash - path), path, sub);
+    else
+        snprintf(folder, sizeof folder, "%s", sub);
+    if (make_dirs(folder) != 0) return 0;
+    const char *dot = strrchr(base, '.');
+    int stem = dot && dot != base ? (int)(dot - base) : (int)strlen(base);
+    const char *ext = base + stem;
+    int len = snprintf(dest, size, "%s/%s", folder, base);
+    for (int i = 1; file_exists(dest) && i < 100000; i++)
+        len = snprintf(dest, size, "%s/%.*s-%d%s", folder, stem, base, i, ext);
+    return len > 0 && (size_t)len < size && !file_exists(dest) && copy_file(path, dest) == 0;
+}
+
+/* The album keeps a copy (IOS_ALBUM_DIR, or "album" beside the file). Returns 1 on success. */
 int saveToPhotoAlbum(const char *path)
 {
-    char album[4096], dest[4096];
-    const char *env = getenv("IOS_ALBUM_DIR");
-    int ok = 0;
-    dest[0] = '\0';
-    if (file_exists(path)) {
-        const char *slash = strrchr(path, '/');
-        const char *base = slash ? slash + 1 : path;
-        if (env != NULL && env[0] != '\0')
-            snprintf(album, sizeof album, "%s", env);
-        else if (slash != NULL)
-            snprintf(album, sizeof album, "%.*s/album", (int)(slash - path), path);
-        else
-            snprintf(album, sizeof album, "album");
-        if (make_dirs(album) == 0) {
-            const char *dot = strrchr(base, '.');
-            int stem = dot && dot != base ? (int)(dot - base) : (int)strlen(base);
-            const char *ext = base + stem;
-            int len = snprintf(dest, sizeof dest, "%s/%s", album, base);
-            for (int i = 1; file_exists(dest) && i < 100000; i++)
-                len = snprintf(dest, sizeof dest, "%s/%.*s-%d%s", album, stem, base, i, ext);
-            ok = len > 0 && (size_t)len < sizeof dest && !file_exists(dest) && copy_file(path, dest) == 0;
-        }
-    }
+    char dest[4096];
+    int ok = keep_copy(path, "IOS_ALBUM_DIR", "album", dest, sizeof dest);
     fputs("iOS saveToPhotoAlbum: ", stdout);
     put_text(path);
     if (ok) { fputs(" -> ", stdout); put_text(dest); }
@@ -94,15 +99,19 @@ int saveToPhotoAlbum(const char *path)
     return ok;
 }
 
+/* The mail keeps its attachment (IOS_MAIL_DIR, or "mail" beside the file). */
 void sendEmail(const char *subject, const char *message, const char *path)
 {
+    char dest[4096];
+    int ok = keep_copy(path, "IOS_MAIL_DIR", "mail", dest, sizeof dest);
     fputs("iOS sendEmail: subject \"", stdout);
     put_text(subject);
     fputs("\" message \"", stdout);
     put_text(message);
     fputs("\" attachment ", stdout);
     put_text(path);
-    fputs(file_exists(path) ? "" : " (missing)", stdout);
+    if (ok) { fputs(" -> ", stdout); put_text(dest); }
+    else fputs(" (missing)", stdout);
     putchar('\n');
     fflush(stdout);
 }
