@@ -48,7 +48,6 @@ namespace UnityEngine
 		}
 		static void Report(Exception e, Object o, string where)
 		{
-			if (Host.ThrowExceptions) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e).Throw();
 			Debug.LogError(e.GetType().Name + ": " + e.Message + " (in " + o.GetType().Name + "." + where + ")\n" + e.StackTrace);
 		}
 

@@ -11,8 +11,6 @@ namespace UnityEngine
 		public static float FrameTime = 0.02f;
 		/// Where Debug.Log, print and the services' lines go.
 		public static TextWriter Log = Console.Out;
-		/// When true, an exception in a script callback is rethrown instead of logged (Unity logs it and goes on).
-		public static bool ThrowExceptions;
 
 		/// Fresh world: every object destroyed now, time 0, input cleared, default screen, platform and network,
 		/// scene registry cleared, PlayerPrefs re-read from the given folder.
