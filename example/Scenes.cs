@@ -119,6 +119,21 @@ public static class Scenes
 
 	static GameObject[] Array(params GameObject[] a) { return a; }
 
+	/// A car's four wheel colliders (front left, front right, back left, back right), each with a
+	/// wheel mesh that follows it.
+	static WheelCollider[] Wheels(Transform car)
+	{
+		WheelCollider[] wheels = new WheelCollider[4];
+		string[] names = { "FrontLeftWheel", "FrontRightWheel", "BackLeftWheel", "BackRightWheel" };
+		for (int i = 0; i < 4; i++)
+		{
+			Vector3 p = car.position + new Vector3(i % 2 == 0 ? -0.9f : 0.9f, -0.4f, i < 2 ? 1.4f : -1.4f);
+			wheels[i] = Obj(names[i], p, car).AddComponent<WheelCollider>();
+			Box("WheelMesh_" + names[i], p, new Vector3(0.3f, 0.7f, 0.7f), car, false).AddComponent<WheelAligment_CS>().CorrespondingCollider = wheels[i];
+		}
+		return wheels;
+	}
+
 	#endregion
 
 	#region Scene 0: main menu
@@ -300,21 +315,13 @@ public static class Scenes
 		// The car: wheel colliders, wheel meshes, the check collider, the camera target.
 		GameObject car = Box("PlayerCar", new Vector3(0, 0.5f, -50), new Vector3(2, 1.5f, 4), null, false);
 		car.AddComponent<BoxCollider>();
-		car.AddComponent<Rigidbody>().mass = 1500;
+		car.AddComponent<Rigidbody>();
 		m.CarToBePark = car.transform;
 		CarControllSystem_WheelColliders cc = car.AddComponent<CarControllSystem_WheelColliders>();
 		cc.audioManagerScriptOBJ = audio;
 		cc.EngineTorque = 600; cc.MaxEngineRPM = 3000; cc.MinEngineRPM = 1000;
 		cc.GearRatio = new float[] { 4.31f, 2.71f, 1.88f, 1.41f, 1.13f, 0.93f };
-		WheelCollider[] wheels = new WheelCollider[4];
-		string[] wn = { "FrontLeftWheel", "FrontRightWheel", "BackLeftWheel", "BackRightWheel" };
-		for (int i = 0; i < 4; i++)
-		{
-			Vector3 p = car.transform.position + new Vector3(i % 2 == 0 ? -0.9f : 0.9f, -0.4f, i < 2 ? 1.4f : -1.4f);
-			wheels[i] = Obj(wn[i], p, car.transform).AddComponent<WheelCollider>();
-			wheels[i].radius = 0.35f;
-			Box("WheelMesh_" + wn[i], p, new Vector3(0.3f, 0.7f, 0.7f), car.transform, false).AddComponent<WheelAligment_CS>().CorrespondingCollider = wheels[i];
-		}
+		WheelCollider[] wheels = Wheels(car.transform);
 		cc.FrontLeftWheel = wheels[0]; cc.FrontRightWheel = wheels[1]; cc.BackLeftWheel = wheels[2]; cc.BackRightWheel = wheels[3];
 		Obj("CAR_Tunnel_CheckCollider", car.transform.position, car.transform).AddComponent<BoxCollider>().isTrigger = true;
 		Transform target = Obj("MainCameraTarget", car.transform.position, car.transform).transform;
@@ -510,14 +517,7 @@ public static class Scenes
 		car.AddComponent<Rigidbody>();
 		PlayerCar_Script_CS p = car.AddComponent<PlayerCar_Script_CS>();
 		p.GearRatio = new float[] { 4.31f, 2.71f, 1.88f, 1.41f, 1.13f, 0.93f };
-		WheelCollider[] w = new WheelCollider[4];
-		string[] wn = { "FrontLeftWheel", "FrontRightWheel", "BackLeftWheel", "BackRightWheel" };
-		for (int i = 0; i < 4; i++)
-		{
-			Vector3 pos = car.transform.position + new Vector3(i % 2 == 0 ? -0.9f : 0.9f, -0.4f, i < 2 ? 1.4f : -1.4f);
-			w[i] = Obj(wn[i], pos, car.transform).AddComponent<WheelCollider>();
-			Box("WheelMesh_" + wn[i], pos, new Vector3(0.3f, 0.7f, 0.7f), car.transform, false).AddComponent<WheelAligment_CS>().CorrespondingCollider = w[i];
-		}
+		WheelCollider[] w = Wheels(car.transform);
 		p.FrontLeftWheel = w[0]; p.FrontRightWheel = w[1]; p.BackLeftWheel = w[2]; p.BackRightWheel = w[3];
 		End();
 	}

@@ -81,7 +81,7 @@ namespace UnityEngine
 	}
 	public class WheelCollider : Collider
 	{
-		public float motorTorque, brakeTorque, steerAngle, radius = 0.5f;
+		public float motorTorque, brakeTorque, steerAngle;
 		/// Held as set (there is no simulation); the host may set it.
 		public float rpm { get; set; }
 		internal override bool Box(out Vector3 c, out Vector3 s) { c = s = Vector3.zero; return false; }
@@ -97,7 +97,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, centerOfMass;
-		public float drag, mass = 1;
+		public float drag;
 		public RigidbodyConstraints constraints;
 	}
 
