@@ -206,7 +206,7 @@ quit                   end the program (standard input ending does too)";
 		foreach (Collider c in UnityEngine.Object.FindObjectsOfType<Collider>().Where(c => c.name == name && c.enabled))
 		{
 			Vector3 s = cam.WorldToScreenPoint(c.transform.position);
-			if (s.x < 0 || s.y < 0 || s.x > Screen.width || s.y > Screen.height || s.z <= 0) continue;
+			if (!OnScreen(s)) continue;
 			RaycastHit hit;
 			if (Physics.Raycast(cam.ScreenPointToRay(s), out hit) && hit.collider == c) { point = s; return true; }
 			if (cover == null) { point = s; cover = hit.collider ? hit.collider.name : "nothing"; }
@@ -216,11 +216,13 @@ quit                   end the program (standard input ending does too)";
 		GameObject o = GameObject.Find(name);
 		if (!o) return false;
 		point = cam.WorldToScreenPoint(o.transform.position);
-		if (point.x < 0 || point.y < 0 || point.x > Screen.width || point.y > Screen.height || point.z <= 0) return false;
+		if (!OnScreen(point)) return false;
 		RaycastHit h;
 		Say(name + " has no collider to hit; the tap lands on " + (Physics.Raycast(cam.ScreenPointToRay(point), out h) ? h.collider.name : "nothing"));
 		return true;
 	}
+
+	static bool OnScreen(Vector3 s) { return s.x >= 0 && s.y >= 0 && s.x <= Screen.width && s.y <= Screen.height && s.z > 0; }
 
 	static void Touch(string[] a)
 	{

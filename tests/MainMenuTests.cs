@@ -157,9 +157,9 @@ public class MainMenuTests : World
 			Assert.Equal(0, Pref(key));
 		Assert.Equal(1, Pref("is_DeviceSupports_Vibration"));
 		// Saved at once: the file holds the defaults before the first frame.
-		string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
-		Assert.Contains("\tGS_AggregateHighScore_Epi_1\t0", saved);
-		Assert.Contains("\tTheme_1_Star_level_7\t3", saved);
+		string[] saved = File.ReadAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
+		Assert.Contains("GS_AggregateHighScore_Epi_1\t0", saved);
+		Assert.Contains("Theme_1_Star_level_7\t3", saved);
 	}
 
 	[Fact]

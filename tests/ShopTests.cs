@@ -80,6 +80,6 @@ public class ShopTests : World
 		Assert.False(Shows("Lock_Episode_2"));
 		Assert.False(Shows("InAppProcessingBG"));
 		Assert.True(Shows("InAppPopMessage"));
-		Assert.Contains("s\tIs_Purchased_Episode_2\t1", System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
+		Assert.Contains("Is_Purchased_Episode_2\t1", System.IO.File.ReadAllLines(System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity (UnityEngine): Application, PlayerPrefs, Resources, Debug and the device services (each prints what it is asked).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -19,7 +18,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform => Host.Platform;
-		public static bool isEditor => platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor;
 		public static string persistentDataPath { get; internal set; } = Path.Combine(Path.GetTempPath(), "unity-standin");
 		public static NetworkReachability internetReachability => Host.Reachability;
 		public static int loadedLevel { get; internal set; }
@@ -41,26 +39,18 @@ namespace UnityEngine
 	/// Kept in memory; Save() writes them to PlayerPrefs.txt under persistentDataPath, read back by Host.Reset.
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> values = new Dictionary<string, object>();
+		static Dictionary<string, string> values = new Dictionary<string, string>();
 		static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 
-		public static void SetInt(string key, int value) => values[key] = value;
-		public static void SetFloat(string key, float value) => values[key] = value;
 		public static void SetString(string key, string value) => values[key] = value ?? "";
-		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+		public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) ? v : defaultValue;
 		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteKey(string key) => values.Remove(key);
-		public static void DeleteAll() => values.Clear();
 
-		/// One line a key: type (i, f, s), key and value, escaped.
+		/// One line a key: key and value, escaped.
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
-			File.WriteAllLines(FilePath, values.Select(p =>
-				(p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Uri.EscapeDataString(p.Key) + "\t" +
-				Uri.EscapeDataString(Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
+			File.WriteAllLines(FilePath, values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value)));
 		}
 		internal static void Load()
 		{
@@ -68,9 +58,8 @@ namespace UnityEngine
 			if (!File.Exists(FilePath)) return;
 			foreach (var line in File.ReadAllLines(FilePath))
 			{
-				var p = line.Split('\t'); if (p.Length != 3) continue;
-				string key = Uri.UnescapeDataString(p[1]), val = Uri.UnescapeDataString(p[2]);
-				values[key] = p[0] == "i" ? int.Parse(val, CultureInfo.InvariantCulture) : p[0] == "f" ? float.Parse(val, CultureInfo.InvariantCulture) : (object)val;
+				var p = line.Split('\t');
+				if (p.Length == 2) values[Uri.UnescapeDataString(p[0])] = Uri.UnescapeDataString(p[1]);
 			}
 		}
 	}

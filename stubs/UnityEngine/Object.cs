@@ -27,7 +27,6 @@ namespace UnityEngine
 		string _name = "";
 		public virtual string name { get => _name; set => _name = value; }
 		public HideFlags hideFlags;
-		public int GetInstanceID() => id;
 
 		static bool Dead(Object o) => (object)o == null || o.destroyed;
 		public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);

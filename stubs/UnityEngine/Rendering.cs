@@ -11,7 +11,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material shared, inst;
 		internal bool visible;
-		public bool isVisible => visible;
 		public Material sharedMaterial { get => shared; set => shared = value; }
 		/// The renderer's own copy of sharedMaterial, made on first use (as Unity does).
 		public Material material
@@ -128,10 +127,7 @@ namespace UnityEngine
 		public TextureFormat format { get; }
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { w = width; h = height; this.format = format; pixels = new Color[w * h]; }
-		public Color GetPixel(int x, int y) => pixels[Math.Clamp(y, 0, h - 1) * w + Math.Clamp(x, 0, w - 1)];
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = c; }
-		public Color[] GetPixels() => (Color[])pixels.Clone();
-		public void SetPixels(Color[] colors) => Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length));
 		public void Apply() { }
 		/// Copies from RenderTexture.active (the screen reads as black).
 		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
@@ -190,10 +186,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class LightmapData
-	{
-		public Texture2D lightmapFar, lightmapNear;
-	}
+	public class LightmapData { }
 
 	public static class StaticBatchingUtility
 	{

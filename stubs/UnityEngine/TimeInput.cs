@@ -50,8 +50,6 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static Touch[] touches { get; internal set; } = new Touch[0];
-		public static int touchCount => touches.Length;
-		public static Touch GetTouch(int index) => touches[index];
 
 		public static bool GetMouseButton(int button) => button >= 0 && button < 3 && held[button];
 		public static bool GetMouseButtonDown(int button) => button >= 0 && button < 3 && down[button];

@@ -57,7 +57,6 @@ namespace UnityEngine
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
 		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 		public Transform Find(string name)
 		{
