@@ -30,8 +30,10 @@ screen                 the anchor the UI camera sits at
 answer YES|NO          answer the open Android dialog
 net on|off             network reachable or not
 platform NAME          Application.platform (Android, IPhonePlayer, ...)
-pref KEY [VALUE]       read or write (and save) an int in the saved prefs
-load N                 load scene N now (0 menu, 1-2 episodes, 3-4 demo scenes)
+pref KEY [VALUE]       read or write (and save) an int in the saved prefs (purchase flags,
+                       Is_Purchased_*, are the store's: read only)
+load N                 load scene N now: 0 menu, 3-4 demo scenes (the episodes start from
+                       the menu)
 gizmos                 draw gizmos and count the lines
 help
 quit                   end the program (standard input ending does too)";
@@ -111,10 +113,14 @@ quit                   end the program (standard input ending does too)";
 		case "net": Host.Reachability = a[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
 		case "platform": Host.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), a[1], true); break;
 		case "pref":
-			if (a.Length > 2) { PRIDALIN.PlayerPrefsX.SetInt(a[1], int.Parse(a[2])); PRIDALIN.PlayerPrefsX.Save(); }
+			if (a.Length > 2 && a[1].StartsWith("Is_Purchased_")) Say(a[1] + ": purchase flags are the store's to set");
+			else if (a.Length > 2) { PRIDALIN.PlayerPrefsX.SetInt(a[1], int.Parse(a[2])); PRIDALIN.PlayerPrefsX.Save(); }
 			else { int v; Say(a[1] + " = " + (PRIDALIN.PlayerPrefsX.GetInt(a[1], out v) ? v.ToString() : "(none)")); }
 			break;
-		case "load": Host.LoadScene(int.Parse(a[1])); Host.Step(); break;
+		case "load":
+			if (a[1] != "0" && a[1] != "3" && a[1] != "4") Say("load: 0, 3 or 4 (the episodes start from the menu)");
+			else { Host.LoadScene(int.Parse(a[1])); Host.Step(); }
+			break;
 		case "gizmos":
 			Host.DrawGizmos();
 			Say(Gizmos.lines.Count + " gizmo lines" + (Gizmos.lines.Count > 0 ? ", first " + Gizmos.lines[0].from + " to " + Gizmos.lines[0].to : ""));

@@ -191,7 +191,7 @@ public static class Scenes
 		// Episode screen.
 		Btn("Button_Episod_1", At(epi, -3, 0.5f), null, 3f, 2f);
 		Btn("Button_Episod_2", At(epi, 3, 0.5f), null, 3f, 2f);
-		e.LockOfEpisode_2 = Box("Lock_Episode_2", At(epi, 3, 0.5f, 9.5f), new Vector3(1, 1, 0.1f), null, false);
+		e.LockOfEpisode_2 = Box("Lock_Episode_2", At(epi, 3, 0.5f, 9.5f), new Vector3(1, 1, 0.1f));
 		Btn("Button_GoBackToMainScreen", At(epi, -5.5f, 4.2f), null, 1.2f);
 		e.Episode2NotUnlockedPopMessage = Popup("Episode2NotUnlockedPopMessage", At(epi, 0, 0, 8), true);
 		GameObject loading = Obj("LoadingScreenPopMessage", At(epi, 0, 0, 6));

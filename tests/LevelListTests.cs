@@ -51,7 +51,7 @@ public class LevelListTests : World
 	[Fact]
 	public void UnlockAllPurchaseHidesTheLocksOfItsOwnEpisodeOnly()
 	{
-		Run("pref Is_Purchased_AllLevels_Episode_1 1");
+		PRIDALIN.PlayerPrefsX.SetInt("Is_Purchased_AllLevels_Episode_1", 1);
 		Episode(2);
 		Assert.True(Shows("Lock_Level_2"));
 		Host.LoadScene(1);

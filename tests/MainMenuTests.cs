@@ -121,10 +121,21 @@ public class MainMenuTests : World
 	}
 
 	[Fact]
-	public void AnEpisodeButtonShowsTheLoadingPopupAndLoadsItsScene()
+	public void AnEpisodeButtonShowsTheLoadingPopupAndLoadsItsSceneUnlessItsLockShows()
 	{
+		// Episode 2 not bought: the lock takes the tap; the commands cannot buy it or load it.
+		Host.LoadScene(0);
+		Run("wait 4", "tap Button_GoToPlay", "tap Button_Episod_2", "pref Is_Purchased_Episode_2 1", "load 2");
+		Assert.True(Shows("Lock_Episode_2"));
+		Assert.False(Shows("LoadingScreenPopMessage"));
+		Assert.Equal(0, Pref("Is_Purchased_Episode_2"));
+		Run("step");
+		Assert.Equal(0, Application.loadedLevel);
+
+		PRIDALIN.PlayerPrefsX.SetInt("Is_Purchased_Episode_2", 1);
 		Host.LoadScene(0);
 		Run("wait 4", "tap Button_GoToPlay", "tap Button_Episod_2");
+		Assert.False(Shows("Lock_Episode_2"));
 		Assert.True(Shows("LoadingScreenPopMessage"));
 		Assert.Equal("<color=red>2</color>", Text("LoadingEpisodText_1"));
 		Assert.Equal("<color=yellow>2</color>", Text("LoadingEpisodText_2"));
@@ -143,7 +154,8 @@ public class MainMenuTests : World
 	[Fact]
 	public void AwakeResetsMissingOrUnreadableSaveKeysAndKeepsReadableOnes()
 	{
-		Run("pref Theme_1_Star_level_7 3", "pref GS_HigestScore_Epi_2_lvl_30 4500", "pref Is_Purchased_RemoveIADD 1");
+		Run("pref Theme_1_Star_level_7 3", "pref GS_HigestScore_Epi_2_lvl_30 4500");
+		PRIDALIN.PlayerPrefsX.SetInt("Is_Purchased_RemoveIADD", 1);
 		PlayerPrefs.SetString("GS_AggregateHighScore_Epi_1", "lots");
 		PlayerPrefs.SetString("Theme_2_Star_level_30", "");
 		PlayerPrefs.SetString("RateUsCounter", "x");

@@ -1,3 +1,4 @@
+using PRIDALIN;
 using UnityEngine;
 using Xunit;
 
@@ -35,7 +36,8 @@ public class ShopTests : World
 	[Fact]
 	public void StoredFlagsBecomeThePurchasedMarksAndTheEpisode2Lock()
 	{
-		Run("pref Is_Purchased_Episode_2 1", "pref Is_Purchased_AllLevels_Episode_1 1");
+		PlayerPrefsX.SetInt("Is_Purchased_Episode_2", 1);
+		PlayerPrefsX.SetInt("Is_Purchased_AllLevels_Episode_1", 1);
 		OpenShop();
 		Assert.True(Shows("Purchased_3"));
 		Assert.True(Shows("Purchased_4"));
@@ -50,7 +52,8 @@ public class ShopTests : World
 		Assert.False(StoreKitEventListener.is_iAdd_purchase);
 
 		// None bought: every buy button, no mark, episode 2 locked.
-		Run("pref Is_Purchased_Episode_2 0", "pref Is_Purchased_AllLevels_Episode_1 0");
+		PlayerPrefsX.SetInt("Is_Purchased_Episode_2", 0);
+		PlayerPrefsX.SetInt("Is_Purchased_AllLevels_Episode_1", 0);
 		OpenShop();
 		for (int i = 1; i <= 5; i++) Assert.False(Shows("Purchased_" + i), "Purchased_" + i);
 		Assert.True(Shows("Button_Buy_Episod_2"));
@@ -81,5 +84,14 @@ public class ShopTests : World
 		Assert.False(Shows("InAppProcessingBG"));
 		Assert.True(Shows("InAppPopMessage"));
 		Assert.Contains("Is_Purchased_Episode_2\t1", System.IO.File.ReadAllLines(System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
+
+		// The full version holds the other four products.
+		Run("tap Button_OK", "tap Button_Buy_FullVirson", "wait 0.3");
+		foreach (string key in keys) Assert.Equal(1, Pref(key));
+		for (int i = 1; i <= 5; i++) Assert.True(Shows("Purchased_" + i), "Purchased_" + i);
+		foreach (string buy in new[] { "Button_Buy_FullVirson", "Button_Buy_RemoveIAd", "Button_Buy_Episod_2", "Button_Buy_Episod_1_AllLevels", "Button_Buy_Episod_2_AllLevels" }) Assert.False(Shows(buy), buy);
+		Assert.False(Shows("Lock_Episode_2"));
+		Assert.True(StoreKitEventListener.is_FullVersion_purchased);
+		Assert.True(StoreKitEventListener.is_UnlockAllLevels_2_purchased);
 	}
 }

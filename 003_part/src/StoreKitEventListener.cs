@@ -6,7 +6,8 @@ using PRIDALIN;
 /// the purchase flags the scenes read. productNumberCounter selects the product asked for: 1 full
 /// version, 2 remove ads, 3 episode 2, 4 all levels of episode 1, 5 all levels of episode 2,
 /// 6 restore. Any answer of the store hides the processing background and shows the result popup;
-/// a paid one also stores the product's purchase flag and refreshes the shop.
+/// a paid one also stores the product's purchase flag (the full version stores all five, as it holds
+/// the other four products) and refreshes the shop.
 /// </summary>
 public class StoreKitEventListener : MonoBehaviour {
 	public static int productNumberCounter;
@@ -39,7 +40,11 @@ public class StoreKitEventListener : MonoBehaviour {
 	{
 		if(productNumberCounter >= 1 && productNumberCounter <= purchaseKeys.Length)
 		{
-			PlayerPrefsX.SetInt(purchaseKeys[productNumberCounter - 1] , 1);
+			for(int i = 0; i < purchaseKeys.Length; i++)
+			{
+				if(productNumberCounter == 1 || i == productNumberCounter - 1)
+					PlayerPrefsX.SetInt(purchaseKeys[i] , 1);
+			}
 			PlayerPrefsX.Save();
 			SendMessage("checkForAllInAppPerchasedOrNot");
 		}
