@@ -282,6 +282,7 @@ public static class Scenes
 		GameObject box = Box("ParkingBox", new Vector3(0, 0, 10), new Vector3(3, 0.1f, 5), null, false);
 		AnimateShader shine = box.AddComponent<AnimateShader>();
 		shine.siness_Curve = AnimationCurve.Linear(0, 0, 1, 1);
+		shine.siness_Curve.postWrapMode = WrapMode.PingPong;
 		m.ParkingBoxGeneral = box.transform;
 		GameObject goal = Obj("LevelCompitionCube", new Vector3(0, 0.5f, 10), box.transform);
 		goal.AddComponent<BoxCollider>().isTrigger = true;
@@ -448,6 +449,7 @@ public static class Scenes
 			s.SetActive(false);
 			StarAnimationEffect fx = s.AddComponent<StarAnimationEffect>();
 			fx.siness_Curve = AnimationCurve.Linear(0, 0, 1, 1);
+			fx.siness_Curve.postWrapMode = WrapMode.PingPong;
 			fx.StarEffect = Curve();
 			fx.audioManagerScriptObj = audio;
 			fx.secondaryCamera = ui.gameObject;

@@ -53,8 +53,10 @@ public class EffectsTests : World
 		Assert.True(Off(cam.forward, target.position - cam.position) < 1e-4f);
 		Assert.True(Off(cam.forward, Find("SkyBox").transform.forward) < 1e-4f);   // a frame behind
 		Assert.True(Off(arrow.forward, Find("ParkingBox").transform.position - arrow.position) < 1e-4f);
-		// The parking box's shine follows its curve (Linear 0..1) every 0.1 s while seen.
+		// The parking box's shine follows its curve (Linear 0..1, then back and forth) every 0.1 s while seen.
 		Assert.InRange(Find("ParkingBox").renderer.material.GetFloat("_Shininess"), Time.time - 0.15f, Time.time);
+		Run("wait 1");
+		Assert.InRange(Find("ParkingBox").renderer.material.GetFloat("_Shininess"), 2 - Time.time, 2.15f - Time.time);
 
 		// The camera swings round behind a turned car, damped.
 		Find("PlayerCar").transform.eulerAngles = new Vector3(0, 90, 0);

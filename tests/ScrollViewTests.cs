@@ -123,5 +123,7 @@ public class ScrollViewTests : World
 		PRIDALINScrollView view = Build();
 		Run("drag 780 460 260 460 10", "wait 1");
 		Near(Start, X(view));
+		Run("tap Element_2", "press Element_1", "release Element_2");
+		Assert.Equal(0, Count("scroll view: element"));
 	}
 }

@@ -199,19 +199,29 @@ namespace UnityEngine
 		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
 	}
 
+	public enum WrapMode { Default = 0, PingPong = 4 }
+
 	public class AnimationCurve
 	{
 		Keyframe[] k;
+		public WrapMode postWrapMode;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 		public Keyframe[] keys
 		{
 			get => (Keyframe[])k.Clone();
 			set { k = value == null ? new Keyframe[0] : (Keyframe[])value.Clone(); Array.Sort(k, (p, q) => p.time.CompareTo(q.time)); }
 		}
-		/// Clamped at the ends; cubic Hermite between keys with their out/in tangents, as Unity.
+		/// Clamped at the start, and at the end unless postWrapMode is PingPong (back and forth over the
+		/// keys' span); cubic Hermite between keys with their out/in tangents, as Unity.
 		public float Evaluate(float t)
 		{
 			if (k.Length == 0) return 0;
+			float span = k[k.Length - 1].time - k[0].time;
+			if (postWrapMode == WrapMode.PingPong && span > 0 && t > k[0].time + span)
+			{
+				float r = (t - k[0].time) % (2 * span);
+				t = k[0].time + (r > span ? 2 * span - r : r);
+			}
 			if (t <= k[0].time) return k[0].value;
 			if (t >= k[k.Length - 1].time) return k[k.Length - 1].value;
 			int i = 0; while (t > k[i + 1].time) i++;

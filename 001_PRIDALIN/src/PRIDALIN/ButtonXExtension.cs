@@ -5,6 +5,7 @@ namespace PRIDALIN
 	/// <summary>
 	/// The library's button input for scroll views: a press records the hit element on its view, and
 	/// a release over the same element sends "Action_" + MethodName with its index to the delegate.
+	/// Nothing is done while PRIDALINSecurity marks the editor missing.
 	/// </summary>
 	public static class ButtonXExtension
 	{
@@ -19,6 +20,7 @@ namespace PRIDALIN
 
 		public static void ProcessInput( MonoBehaviour eventDelegate, Camera camera )
 		{
+			if( PRIDALINSecurity.IsEditorMissing ) return;
 			if( InputX.GetMouseButtonDown( 0 ) )
 			{
 				pressedView = null;
