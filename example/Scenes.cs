@@ -496,6 +496,7 @@ public static class Scenes
 		prefabs.gameObject.SetActive(false);
 		CannonDemo cannon = Obj("Cannon", new Vector3(0, 1, 0)).AddComponent<CannonDemo>();
 		cannon.speedToRotate = 45;
+		cannon.constantForce = 10;
 		cannon.projectile = Box("Projectile", Vector3.zero, Vector3.one * 0.3f, prefabs).AddComponent<Rigidbody>();
 
 		Grid grid = Obj("Grid", new Vector3(5, 0, 5)).AddComponent<Grid>();

@@ -41,6 +41,10 @@ public class EffectsTests : World
 		Assert.False(Shows("TransperentMakerColiderCube"));
 		Run("wait 1.3");
 		Assert.True(Shows("TransperentMakerColiderCube"));
+		// Out again before the shrink is done: the camera grows back all the way.
+		Run("enter Tunnel(Clone) CAR_Tunnel_CheckCollider", "wait 0.2", "exit Tunnel(Clone) CAR_Tunnel_CheckCollider", "wait 1");
+		Assert.Equal(6f, follow.distance);
+		Assert.Equal(2f, follow.height);
 	}
 
 	[Fact]
@@ -82,6 +86,10 @@ public class EffectsTests : World
 		Run("exit TransperentMakerColiderCube Parked_Car_1(Clone)");
 		Assert.Same(before, parked.sharedMaterial);
 		Assert.Equal(1f, before.color.a);
+		// An exit with nothing saved for the object leaves it as it is.
+		Run("exit TransperentMakerColiderCube Parked_Car_1(Clone)");
+		Assert.Same(before, parked.sharedMaterial);
+		Assert.DoesNotContain("Exception", Log);
 	}
 
 	[Fact]

@@ -35,6 +35,25 @@ public class LevelCompleteTests : World
 	}
 
 	[Fact]
+	public void AFirstCompletionWithNoSavedRecordsStoresThisRun()
+	{
+		// Straight into the episode, not through the menu: no record key exists yet.
+		Run("pref Theme_1_LastHigestLevelPlayed 0");
+		Host.LoadScene(1);
+		Run("step 2", "tap Button_Level_1", "step 1", "enter LevelCompitionCube CAR_Tunnel_CheckCollider", "wait 2.2");
+		int total = int.Parse(Text("TotalScoreText"));
+		Assert.Equal(3, Pref("Theme_1_Star_level_1"));
+		Assert.Equal(total, Pref("GS_HigestScore_Epi_1_lvl_1"));
+		Assert.Equal(total, Pref("GS_AggregateHighScore_Epi_1"));
+		Assert.Equal(30000, Pref("GS_FastestParkingPoint_Epi_1_lvl_1"));
+		Assert.Equal(30000, Pref("GS_FastestTimeScoreToUpload_Epi_1"));
+		Assert.Equal(5, Pref("GS_MaxHealthRemaind_Episode_1_Level_1"));
+		Assert.Equal(5, Pref("GS_SumOfMaxHealth_Episode_1"));
+		Assert.Equal(10, Pref("GS_UttermostParkingPoints_Episod_1"));
+		Assert.Equal(1, Pref("GS_CarParkingDominant"));
+	}
+
+	[Fact]
 	public void LeavingTheGoalBeforeTwoSecondsCancels()
 	{
 		Episode(1);

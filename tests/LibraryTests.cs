@@ -45,6 +45,12 @@ public class LibraryTests : World
 		zoom.orthographicSize = 5;
 		Run("step 3");
 		Assert.Equal(5f, zoom.orthographicSize);
+		// A new zoom while the last one's stop is pending runs its whole time.
+		zoom.DoZoom(3, new Vector3(2, 1, 0), 1f);
+		Run("wait 0.5");
+		zoom.DoZoom(1, new Vector3(2, 1, 0), 1f);
+		Run("wait 1");
+		Assert.Equal(1f, zoom.orthographicSize, 2);
 	}
 
 	[Fact]

@@ -35,7 +35,9 @@ public class OtherCarsTests : World
 		Run("step 1");
 		Assert.Equal(600 / 2.71, p.FrontLeftWheel.motorTorque, 3);
 		Run("wait 0.1");
-		Assert.Equal(10, Find("WheelMesh_FrontLeftWheel").transform.eulerAngles.y, 3);
+		// The mesh spins about its axle; the axle turns with the steer angle.
+		Vector3 axle = Find("WheelMesh_FrontLeftWheel").transform.right;
+		Assert.Equal(10, System.Math.Atan2(-axle.z, axle.x) * Mathf.Rad2Deg, 3);
 	}
 
 	[Fact]
@@ -46,5 +48,10 @@ public class OtherCarsTests : World
 		Assert.True(Z("SimpleCar") > 0.3f);
 		Run("touch up 1", "touch down 2 Steering -30 40", "touch move 2 8 0", "touch move 2 8 0");
 		Assert.Equal(6, Find("Steering").transform.localEulerAngles.z, 3);
+		// A finger that slides off the pedal and lifts there releases it too: the car coasts to a stop.
+		Run("touch up 2", "touch down 3 Accelerator", "wait 0.5", "touch move 3 -200 0", "touch up 3", "wait 3");
+		float stopped = Z("SimpleCar");
+		Run("wait 0.5");
+		Assert.Equal(stopped, Z("SimpleCar"));
 	}
 }

@@ -173,6 +173,7 @@ public class TweenController : MonoBehaviour{
 		Vector3 _from = Vector3.zero;
 		
 		Loops = 0;
+		isAnimationGoingReverse = false;
 		
 		switch(animationMode){
 			case PRIDALIN.Animation2D.AnimationMode.EulerAngles:

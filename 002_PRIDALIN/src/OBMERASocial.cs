@@ -58,9 +58,9 @@ namespace PRIDALIN {
 		    File.WriteAllBytes(filePath, bytes);
 		    bytes = null;
 
-		    saveToPhotoAlbum(filePath);
-		    // Success is shown regardless of the native call's returned result.
-		    PRIDALINHud.Instance.HideProcessingWithSuccess("Saved..");
+		    // Success is shown only when the native call reports the image saved.
+		    if( saveToPhotoAlbum(filePath) )
+			    PRIDALINHud.Instance.HideProcessingWithSuccess("Saved..");
 	    }
 
 	    public static void SendEmail(string subject, string message, Texture2D imgToShare) {

@@ -30,9 +30,9 @@ public class CannonDemo : MonoBehaviour {
         // instantiate the projectile when space hit
         if (Input.GetKeyDown(KeyCode.Space)){
             Rigidbody _instantiatedProjectile = Instantiate(projectile, transform.position, transform.rotation) as Rigidbody;
-            // Launch speed is a fixed 10 units per second along the cannon's local forward, turned
-            // into world space.
-            _instantiatedProjectile.velocity = transform.TransformDirection(Vector3.forward * 10);
+            // Launch speed is the fire power in units per second along the cannon's local forward,
+            // turned into world space.
+            _instantiatedProjectile.velocity = transform.TransformDirection(Vector3.forward * constantForce);
         }
          
         #endregion

@@ -20,6 +20,7 @@ public class CarControllSystem: MonoBehaviour {
 	/// </summary>
 	private float i;
 	private int touch_id;
+	private int touch_id_acclarator = -1;
 	public GameObject sec_Camera;
 	private Vector2 screenResolution;
 	public GameObject steering_obj;
@@ -138,7 +139,7 @@ public class CarControllSystem: MonoBehaviour {
 			
 			// Spring-back on lift happens only when the steering finger ends inside the wheel.
 			// Leaving the wheel while dragging is handled in the Moved branch. Any finger lifting
-			// on the accelerator releases it.
+			// on the accelerator releases it, and so does the accelerator's finger lifting off it.
 			if(touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended)
 			{
 				
@@ -151,10 +152,11 @@ public class CarControllSystem: MonoBehaviour {
 				
 					}
 				}
-				if(AcclarationRect.Contains(touch.position))
+				if(AcclarationRect.Contains(touch.position) || touch.fingerId == touch_id_acclarator)
 				{
 					Debug.Log("Acclaration Realeased");
 					is_acclarationRelesed=true;
+					touch_id_acclarator = -1;
 				}
 				
 			}
@@ -180,6 +182,7 @@ public class CarControllSystem: MonoBehaviour {
 						Debug.Log("Acclaration Pressed");
 						Car_currentSpeed+=Time.deltaTime;
 						is_acclarationRelesed = false ;
+						touch_id_acclarator = touch.fingerId;
 					}
 				}
 			}

@@ -55,6 +55,7 @@ public class CarControllSystem_WheelColliders : MonoBehaviour {
 	private int touch_id = 0;
 	private int touch_id_acclarator = 0;
 	private int touch_id_break = 0;
+	private int touch_id_toggle = -1;
 
 	public GameObject sec_Camera;
 	private Vector2 screenResolution = new Vector2(0,0);
@@ -197,9 +198,10 @@ public class CarControllSystem_WheelColliders : MonoBehaviour {
 					Break_obj.transform.localScale = new Vector3(1.580488f,1.580488f, 1.580488f);
 				}
 				
-				// Any finger lifting re-arms the gear toggle, so holding the toggle switches gear
-				// only once.
-				is_togglePressedOnce = false;
+				// The toggle's own finger lifting re-arms the gear toggle, so holding the toggle
+				// switches gear only once.
+				if(touch.fingerId == touch_id_toggle)
+					is_togglePressedOnce = false;
 
 			}
 			
@@ -356,6 +358,7 @@ public class CarControllSystem_WheelColliders : MonoBehaviour {
 						}
 						
 						is_togglePressedOnce = true;
+						touch_id_toggle = touch.fingerId;
 						audioManagerScriptOBJ.playGearChangeSound();
 						
 							

@@ -145,9 +145,10 @@ public class FBShare : MonoBehaviour {
 			FB.Feed(FeedToId, FeedLink, FeedLinkName, FeedLinkCaption, FeedLinkDescription, FeedPicture,FeedMediaSource, FeedActionName, FeedActionLink, FeedReference, feedProperties, Callback);
 
 		}
-		catch
+		catch(System.Exception e)
 		{
-
+			lastResponse = "Error Response:\n" + e.Message;
+			ErrorForFB = ErrorForFB + "\n" + lastResponse;
 		}
 
 

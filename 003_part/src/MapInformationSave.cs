@@ -318,7 +318,7 @@ public class MapInformationSave : MonoBehaviour
                         case 0:
                             // Taps on lock overlays stop all handling, so covered level buttons
                             // cannot start a locked level.
-                            if (MouseClickObjectName.Contains("Lock") && MouseClickDownObject.Contains("Lock"))
+                            if (MouseClickObjectName.Contains("Lock") && MouseClickDownObject != null && MouseClickDownObject.Contains("Lock"))
                             {
                                 return;
                             }
@@ -524,7 +524,7 @@ public class MapInformationSave : MonoBehaviour
                             break;
                         case 4:
                             // Same lock guard as the 1-15 screen.
-                            if (MouseClickObjectName.Contains("Lock") && MouseClickDownObject.Contains("Lock"))
+                            if (MouseClickObjectName.Contains("Lock") && MouseClickDownObject != null && MouseClickDownObject.Contains("Lock"))
                             {
                                 return;
                             }
@@ -896,10 +896,10 @@ public class MapInformationSave : MonoBehaviour
         // Scores with the level index, the elapsed whole seconds and the remaining health.
         ScoreCalculationOBJ.TotalScoreCalculationMethod(levelNumberCounter,second_Counter,LifeManager.Car_Life);
         
-        // On the first completion the counter is created as 0. Each later completion adds 1.
+        // The first completion creates the counter as 1. Each later completion adds 1.
         if(!(PlayerPrefs.HasKey("GS_CarParkingDominant") && PRIDALIN.PlayerPrefsX.GetInt("GS_CarParkingDominant", out prefs_IntData)))
         {
-            PRIDALIN.PlayerPrefsX.SetInt("GS_CarParkingDominant", 0);
+            PRIDALIN.PlayerPrefsX.SetInt("GS_CarParkingDominant", 1);
         }
         else if(PRIDALIN.PlayerPrefsX.GetInt("GS_CarParkingDominant", out prefs_IntData))
         {
@@ -937,10 +937,10 @@ public class MapInformationSave : MonoBehaviour
             
             
             // Adds (index + 1) * 10 to the episode points. Example: index 4 adds 50. The very
-            // first write only creates the key at 0 and adds nothing.
+            // first write creates the key with those points.
             if(!(PlayerPrefs.HasKey("GS_UttermostParkingPoints_Episod_1") && PRIDALIN.PlayerPrefsX.GetInt("GS_UttermostParkingPoints_Episod_1", out prefs_IntData)))
             {
-                PRIDALIN.PlayerPrefsX.SetInt("GS_UttermostParkingPoints_Episod_1", 0);
+                PRIDALIN.PlayerPrefsX.SetInt("GS_UttermostParkingPoints_Episod_1", (levelNumberCounter+1)*10);
             }
             else if(PRIDALIN.PlayerPrefsX.GetInt("GS_UttermostParkingPoints_Episod_1", out prefs_IntData))
             {
@@ -951,14 +951,14 @@ public class MapInformationSave : MonoBehaviour
 
 
             // The health record uses one-based key k = index + 1 and keeps the best remaining
-            // health. A first clear stores 0 instead of the run's health.
+            // health. A first clear stores the run's health.
             for(int k=1;k<=30;k++)
             {
                 if(k == levelNumberCounter+1)
                 {
                     if(!(PlayerPrefs.HasKey("GS_MaxHealthRemaind_Episode_1_Level_" +k) && PRIDALIN.PlayerPrefsX.GetInt("GS_MaxHealthRemaind_Episode_1_Level_" +k, out prefs_IntData)))
                     {
-                        PRIDALIN.PlayerPrefsX.SetInt("GS_MaxHealthRemaind_Episode_1_Level_" +k, 0);
+                        PRIDALIN.PlayerPrefsX.SetInt("GS_MaxHealthRemaind_Episode_1_Level_" +k, LifeManager.Car_Life);
                     }
                     else if(PRIDALIN.PlayerPrefsX.GetInt("GS_MaxHealthRemaind_Episode_1_Level_" +k, out prefs_IntData))
                     {
@@ -990,7 +990,7 @@ public class MapInformationSave : MonoBehaviour
             
             if(!(PlayerPrefs.HasKey("GS_SumOfMaxHealth_Episode_1") && PRIDALIN.PlayerPrefsX.GetInt("GS_SumOfMaxHealth_Episode_1", out prefs_IntData)))
             {
-                PRIDALIN.PlayerPrefsX.SetInt("GS_SumOfMaxHealth_Episode_1", 0);
+                PRIDALIN.PlayerPrefsX.SetInt("GS_SumOfMaxHealth_Episode_1", TotalMaxHealth_Ep1_PrefsVeriableSum);
             }
             else
             {
@@ -1028,7 +1028,7 @@ public class MapInformationSave : MonoBehaviour
             
             if(!(PlayerPrefs.HasKey("GS_UttermostParkingPoints_Episod_2") && PRIDALIN.PlayerPrefsX.GetInt("GS_UttermostParkingPoints_Episod_2", out prefs_IntData)))
             {
-                PRIDALIN.PlayerPrefsX.SetInt("GS_UttermostParkingPoints_Episod_2", 0);
+                PRIDALIN.PlayerPrefsX.SetInt("GS_UttermostParkingPoints_Episod_2", (levelNumberCounter+1)*10);
             }
             else if(PRIDALIN.PlayerPrefsX.GetInt("GS_UttermostParkingPoints_Episod_2", out prefs_IntData))
             {
@@ -1044,7 +1044,7 @@ public class MapInformationSave : MonoBehaviour
                 {
                     if(!(PlayerPrefs.HasKey("GS_MaxHealthRemaind_Episode_2_Level_" +k) && PRIDALIN.PlayerPrefsX.GetInt("GS_MaxHealthRemaind_Episode_2_Level_" +k, out prefs_IntData)))
                     {
-                        PRIDALIN.PlayerPrefsX.SetInt("GS_MaxHealthRemaind_Episode_2_Level_" +k, 0);
+                        PRIDALIN.PlayerPrefsX.SetInt("GS_MaxHealthRemaind_Episode_2_Level_" +k, LifeManager.Car_Life);
                     }
                     else if(PRIDALIN.PlayerPrefsX.GetInt("GS_MaxHealthRemaind_Episode_2_Level_" +k, out prefs_IntData))
                     {
@@ -1074,7 +1074,7 @@ public class MapInformationSave : MonoBehaviour
             
             if(!(PlayerPrefs.HasKey("GS_SumOfMaxHealth_Episode_2") && PRIDALIN.PlayerPrefsX.GetInt("GS_SumOfMaxHealth_Episode_2", out prefs_IntData)))
             {
-                PRIDALIN.PlayerPrefsX.SetInt("GS_SumOfMaxHealth_Episode_2", 0);
+                PRIDALIN.PlayerPrefsX.SetInt("GS_SumOfMaxHealth_Episode_2", TotalMaxHealth_Ep2_PrefsVeriableSum);
             }
             else
             {
@@ -1826,7 +1826,7 @@ public class MapInformationSave : MonoBehaviour
         {
             minut_Counter++;
         }
-        if(minut_Counter % 60 == 0 && minut_Counter != 0)
+        if(second_Counter % 60 == 0 && minut_Counter % 60 == 0 && minut_Counter != 0)
         {
             hour_Counter++;
         }

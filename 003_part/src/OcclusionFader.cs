@@ -25,8 +25,9 @@ public class OcclusionFader : MonoBehaviour
         {
             GameObject obj = other.gameObject;
             // Save the shared material before reading .material, because that call gives the
-            // object its own copy, which is what gets faded.
-            mOldMaterials[obj] = obj.renderer.sharedMaterial;
+            // object its own copy, which is what gets faded. A second enter keeps the first save.
+            if(!mOldMaterials.ContainsKey(obj))
+                mOldMaterials[obj] = obj.renderer.sharedMaterial;
             obj.renderer.material.shader = TransparencyShader;
             Color color = obj.renderer.material.color;
             color.a = Alpha;
@@ -42,9 +43,15 @@ public class OcclusionFader : MonoBehaviour
         {
             GameObject obj = other.gameObject;
             // Exit only restores a material that was saved on enter, and removing it keeps at most
-            // one saved entry per object.
-            obj.renderer.material = mOldMaterials[obj];
-            mOldMaterials.Remove(obj);
+            // one saved entry per object. The faded copy made on enter is destroyed with it.
+            Material oldMaterial;
+            if(mOldMaterials.TryGetValue(obj, out oldMaterial))
+            {
+                Material fadedMaterial = obj.renderer.sharedMaterial;
+                obj.renderer.material = oldMaterial;
+                mOldMaterials.Remove(obj);
+                if(fadedMaterial != oldMaterial) Destroy(fadedMaterial);
+            }
         }
     }
 

@@ -63,15 +63,15 @@ public class TotalScoreCalculation : MonoBehaviour
 		// Scene 1 and scene 2 keep separate key sets. Any other scene saves no records.
 		if(Application.loadedLevel == 1)
 		{
-			// Only the key of the completed level is touched. A missing or unreadable key is set
-			// to 0. An existing record is replaced only by a strictly higher time score, and a
-			// faster time gives a higher score.
+			// Only the key of the completed level is touched. A missing or unreadable key takes
+			// this time score. An existing record is replaced only by a strictly higher time score,
+			// and a faster time gives a higher score.
 			for(int forFindingFastestTimeCnt =1;forFindingFastestTimeCnt<=30;forFindingFastestTimeCnt++)
 			{
 				if(forFindingFastestTimeCnt == _levelComplitedNumber+1)
 				{
 					if(!PlayerPrefs.HasKey("GS_FastestParkingPoint_Epi_1_lvl_"+forFindingFastestTimeCnt) || !PlayerPrefsX.GetInt("GS_FastestParkingPoint_Epi_1_lvl_"+forFindingFastestTimeCnt,out prefs_IntData)){
-						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_1_lvl_"+forFindingFastestTimeCnt,0);}
+						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_1_lvl_"+forFindingFastestTimeCnt,(int)timeScoreN);}
 					else if(	PlayerPrefsX.GetInt("GS_FastestParkingPoint_Epi_1_lvl_"+forFindingFastestTimeCnt,out prefs_IntData) && timeScoreN > prefs_IntData)
 					{
 						int Score = (int)timeScoreN;
@@ -92,10 +92,9 @@ public class TotalScoreCalculation : MonoBehaviour
 				}
 			}
 			
-			// The aggregate is overwritten only when its key already exists. Otherwise it starts
-			// at 0.
+			// The aggregate is the sum just taken, whether or not its key already exists.
 			if(!PlayerPrefs.HasKey("GS_FastestTimeScoreToUpload_Epi_1") || !PlayerPrefsX.GetInt("GS_FastestTimeScoreToUpload_Epi_1",out prefs_IntData)){
-				PlayerPrefsX.SetInt("GS_FastestTimeScoreToUpload_Epi_1",0);}
+				PlayerPrefsX.SetInt("GS_FastestTimeScoreToUpload_Epi_1",UploadScore);}
 			else
 			{
 				
@@ -108,7 +107,7 @@ public class TotalScoreCalculation : MonoBehaviour
 				if(forFindingFastestTimeCnt == _levelComplitedNumber+1)
 				{
 					if(!PlayerPrefs.HasKey("GS_FastestParkingPoint_Epi_2_lvl_"+forFindingFastestTimeCnt) || !PlayerPrefsX.GetInt("GS_FastestParkingPoint_Epi_2_lvl_"+forFindingFastestTimeCnt,out prefs_IntData)){
-						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_2_lvl_"+forFindingFastestTimeCnt,0);}
+						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_2_lvl_"+forFindingFastestTimeCnt,(int)timeScoreN);}
 					else if(	PlayerPrefsX.GetInt("GS_FastestParkingPoint_Epi_2_lvl_"+forFindingFastestTimeCnt,out prefs_IntData) && timeScoreN > prefs_IntData)
 					{
 						int Score = (int)timeScoreN ;
@@ -129,7 +128,7 @@ public class TotalScoreCalculation : MonoBehaviour
 			}
 			
 			if(!PlayerPrefs.HasKey("GS_FastestTimeScoreToUpload_Epi_2") || !PlayerPrefsX.GetInt("GS_FastestTimeScoreToUpload_Epi_2",out prefs_IntData)){
-				PlayerPrefsX.SetInt("GS_FastestTimeScoreToUpload_Epi_2",0);}
+				PlayerPrefsX.SetInt("GS_FastestTimeScoreToUpload_Epi_2",UploadScore);}
 			else
 			{
 
@@ -166,7 +165,7 @@ public class TotalScoreCalculation : MonoBehaviour
 				if(forHighScoreFind == _lvl_no + 1)
 				{
 					if(!PlayerPrefs.HasKey("GS_HigestScore_Epi_1_lvl_"+forHighScoreFind) || !PlayerPrefsX.GetInt("GS_HigestScore_Epi_1_lvl_"+forHighScoreFind,out prefs_IntData)){
-						PlayerPrefsX.SetInt("GS_HigestScore_Epi_1_lvl_"+forHighScoreFind,0);}
+						PlayerPrefsX.SetInt("GS_HigestScore_Epi_1_lvl_"+forHighScoreFind,_GainedScr);}
 					else if( PlayerPrefsX.GetInt("GS_HigestScore_Epi_1_lvl_"+forHighScoreFind,out prefs_IntData) &&  _GainedScr > prefs_IntData)
 					{
 						PlayerPrefsX.SetInt("GS_HigestScore_Epi_1_lvl_"+forHighScoreFind,_GainedScr);
@@ -185,7 +184,7 @@ public class TotalScoreCalculation : MonoBehaviour
 			}
 			
 			if(!PlayerPrefs.HasKey("GS_AggregateHighScore_Epi_1") || !PlayerPrefsX.GetInt("GS_AggregateHighScore_Epi_1",out prefs_IntData)){
-				PlayerPrefsX.SetInt("GS_AggregateHighScore_Epi_1",0);}
+				PlayerPrefsX.SetInt("GS_AggregateHighScore_Epi_1",UploadScore);}
 			else
 			{
 				PlayerPrefsX.SetInt("GS_AggregateHighScore_Epi_1",UploadScore);
@@ -198,7 +197,7 @@ public class TotalScoreCalculation : MonoBehaviour
 				if(forHighScoreFind == _lvl_no + 1)
 				{
 					if(!PlayerPrefs.HasKey("GS_HigestScore_Epi_2_lvl_"+forHighScoreFind) || !PlayerPrefsX.GetInt("GS_HigestScore_Epi_2_lvl_"+forHighScoreFind,out prefs_IntData)){
-						PlayerPrefsX.SetInt("GS_HigestScore_Epi_2_lvl_"+forHighScoreFind,0);}
+						PlayerPrefsX.SetInt("GS_HigestScore_Epi_2_lvl_"+forHighScoreFind,_GainedScr);}
 					else if( PlayerPrefsX.GetInt("GS_HigestScore_Epi_2_lvl_"+forHighScoreFind,out prefs_IntData) &&  _GainedScr > prefs_IntData)
 					{
 						PlayerPrefsX.SetInt("GS_HigestScore_Epi_2_lvl_"+forHighScoreFind,_GainedScr);
@@ -216,7 +215,7 @@ public class TotalScoreCalculation : MonoBehaviour
 			}
 			
 			if(!PlayerPrefs.HasKey("GS_AggregateHighScore_Epi_2") || !PlayerPrefsX.GetInt("GS_AggregateHighScore_Epi_2",out prefs_IntData)){
-				PlayerPrefsX.SetInt("GS_AggregateHighScore_Epi_2",0);}
+				PlayerPrefsX.SetInt("GS_AggregateHighScore_Epi_2",UploadScore);}
 			else
 			{
 
@@ -263,9 +262,9 @@ public class TotalScoreCalculation : MonoBehaviour
 		//condition to check for prefs and if loading episode first is to need to check it
 		if(Application.loadedLevel ==1)
 		{
-			// The stored star count only ever rises.
+			// The stored star count only ever rises; a missing key takes the stars just earned.
 			if(!PlayerPrefs.HasKey("Theme_1_Star_level_"+(_level_Number + 1)) || !PlayerPrefsX.GetInt("Theme_1_Star_level_"+(_level_Number + 1),out prefs_IntData)){
-				PlayerPrefsX.SetInt("Theme_1_Star_level_"+(_level_Number + 1),0);}
+				PlayerPrefsX.SetInt("Theme_1_Star_level_"+(_level_Number + 1),_gainedStar);}
 			else if(PlayerPrefsX.GetInt("Theme_1_Star_level_"+(_level_Number + 1),out prefs_IntData) && _gainedStar > prefs_IntData)
 			{
 				PlayerPrefsX.SetInt("Theme_1_Star_level_"+(_level_Number + 1),_gainedStar);
@@ -275,7 +274,7 @@ public class TotalScoreCalculation : MonoBehaviour
 		if(Application.loadedLevel ==2)
 		{
 			if(!PlayerPrefs.HasKey("Theme_2_Star_level_"+(_level_Number + 1)) || !PlayerPrefsX.GetInt("Theme_2_Star_level_"+(_level_Number + 1),out prefs_IntData)){
-				PlayerPrefsX.SetInt("Theme_2_Star_level_"+(_level_Number + 1),0);}
+				PlayerPrefsX.SetInt("Theme_2_Star_level_"+(_level_Number + 1),_gainedStar);}
 			else if(PlayerPrefsX.GetInt("Theme_2_Star_level_"+(_level_Number + 1),out prefs_IntData) && _gainedStar > prefs_IntData)
 			{
 				PlayerPrefsX.SetInt("Theme_2_Star_level_"+(_level_Number + 1),_gainedStar);

@@ -16,8 +16,12 @@ public class UnderBridgeConditioning : MonoBehaviour
     {
         if(triggerObj.gameObject.name == "CAR_Tunnel_CheckCollider" && is_car_inTunnel == false)
         {
-            // The transparency cube stays off while the car is in the tunnel.
+            // The transparency cube stays off while the car is in the tunnel, and a growing camera
+            // from an earlier exit stops growing.
             TransperentMakerColliderCube.SetActive(false);
+            CancelInvoke("makeTransperentColliderSetActiveTrue");
+            CancelInvoke("IncreaseCordinates_Distance");
+            CancelInvoke("IncreaseCordinates_Height");
 
             // Every 0.07 s, distance drops from 6 to 2 by 0.4 and height drops from 2 to 0.65 by
             // 0.135. Both take 10 steps, so they finish together.
@@ -31,6 +35,9 @@ public class UnderBridgeConditioning : MonoBehaviour
     {
         if (triggerObj.gameObject.name == "CAR_Tunnel_CheckCollider" && is_car_inTunnel == true )
         {
+            // A shrink still running stops, so the camera grows back from where it is.
+            CancelInvoke("DecreaseCordinates_Distance");
+            CancelInvoke("DecreaseCordinates_Height");
             InvokeRepeating("IncreaseCordinates_Distance", 0.0f, 0.07f);
             InvokeRepeating("IncreaseCordinates_Height", 0.0f, 0.07f);
             // The cube comes back 2 s after exit, once the camera has mostly moved back out.

@@ -18,7 +18,7 @@ public class WheelAligment_CS : MonoBehaviour
 		// The wheel mesh follows the collider's rotation, with spin about x from rpm and steering
 		// about y.
 		transform.rotation = CorrespondingCollider.transform.rotation*Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, 0);
-		RotationValue += CorrespondingCollider.rpm*2* Time.deltaTime;
+		RotationValue += CorrespondingCollider.rpm*2* .05f;
 	}
 	
 }

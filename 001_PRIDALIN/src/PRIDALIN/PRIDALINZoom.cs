@@ -81,7 +81,8 @@ namespace PRIDALIN
             SizeChangeLerpSpeed = InverseFLerp( currentSize, toSize, timeLength );
             PositionLerpSpeed = InverseFlerpVector3( cameraTransform.position, ToWorldPosition, timeLength );
             // Invoke waits timeLength and then stops Update, whether or not the target has been
-            // reached.
+            // reached. An earlier zoom's pending stop is dropped so it cannot cut this one short.
+            CancelInvoke( "StopScript" );
             Invoke( "StopScript", timeLength );
         }
 
