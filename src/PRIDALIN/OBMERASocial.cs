@@ -11,13 +11,12 @@ namespace PRIDALIN {
 	    [DllImport ("__Internal")]
 	    private static extern string ProductIdentifier();
 
-	    public static Texture2D TakeScreenShot(Camera _camera) {
+	    public static Texture2D TakeScreenShot(Camera camera) {
 		    // The render target matches the screen size so ReadPixels below can copy the whole
 		    // rect at origin; a 1920x1080 screen gives a 1920x1080 RGB texture.
 		    RenderTexture renderTexture = new RenderTexture(Screen.width, Screen.height, 24);
 		    Texture2D screenShot 		= new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
 
-		    Camera camera = _camera;
 		    camera.targetTexture = renderTexture;
 		    camera.Render ();
 		    // Detaching restores normal on-screen rendering for this camera after the one-off

@@ -202,7 +202,7 @@ namespace PRIDALIN
 
 			if( previousTouchExist && InputX.GetMouseButton( 0 ) )
 			{
-				Vector2 mPos = (Vector2)Input.mousePosition;
+				Vector2 mPos = Input.mousePosition;
 				// Leaving the rectangle ends the drag. In SINGLE type, a held button becomes a
 				// touch-down only if no scroll happened and the list has nearly settled.
 				if( !ScrollRect.Contains( mPos ) ) // check if this scroll is really draggable
@@ -289,8 +289,7 @@ namespace PRIDALIN
 				if( InputX.GetMouseButtonDown( 0 ) )
 			{
 				previousTouchExist = true;
-				Vector2 mousePos = Input.mousePosition;
-				lastMousePosition = mousePos;
+				lastMousePosition = Input.mousePosition;
 				timeWhenTouchStarted = Time.realtimeSinceStartup;
 			}
 		}
@@ -361,12 +360,12 @@ namespace PRIDALIN
 			DestroyImmediate( ForeGround.collider );
             ForeGround.renderer.sharedMaterial = Resources.Load<Material>( "PRIDALINData/Materials/scrollForeground" );
 
-            GameObject StandardBGMat = new GameObject( "MainParent" );
-			StandardBGMat.transform.parent = FullParent.transform;
-			StandardBGMat.transform.localPosition = new Vector3( 3.568745f, 0, 0.06986117f );
+            GameObject MainParent = new GameObject( "MainParent" );
+			MainParent.transform.parent = FullParent.transform;
+			MainParent.transform.localPosition = new Vector3( 3.568745f, 0, 0.06986117f );
 			GameObject AllElements = new GameObject( "AllElements" );
 			AllElements.hideFlags = HideFlags.NotEditable | HideFlags.HideInInspector | HideFlags.HideInHierarchy;
-			AllElements.transform.parent = StandardBGMat.transform;
+			AllElements.transform.parent = MainParent.transform;
 			// AllElements starts 0.163324 right of the BG's left edge (3.568745 minus 3.405421),
 			// matching TargetPoint's initial x.
 			AllElements.transform.localPosition = new Vector3( -3.405421f, 0, -0.07000577f );

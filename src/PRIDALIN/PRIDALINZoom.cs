@@ -129,7 +129,7 @@ namespace PRIDALIN
             return new Vector2( FLerp( from.x, to.x, speed.x ), FLerp( from.y, to.y, speed.y ) );
         }
 
-        private Vector2 InverseFlerpVector3( Vector3 from, Vector3 to, float time )
+        private Vector3 InverseFlerpVector3( Vector3 from, Vector3 to, float time )
         {
             return new Vector3( InverseFLerp( from.x, to.x, time ), InverseFLerp( from.y, to.y, time ), InverseFLerp( from.z, to.z, time ) );
         }
