@@ -18,7 +18,7 @@ public class CarControllSystem: MonoBehaviour {
 	/// Accumulated steering in seconds of turning. Each second is 150 degrees, so the ±3.6 limit is
 	/// about ±540 degrees of wheel.
 	/// </summary>
-	private float i;
+	private float steeringWheelPosition;
 	private int touch_id;
 	private int touch_id_acclarator = -1;
 	public GameObject sec_Camera;
@@ -104,7 +104,7 @@ public class CarControllSystem: MonoBehaviour {
 		heightOfBreakIn2dMeasurment = (Break_2d_Coordinates.y - tempPosition_Break_ForHeight_2d_Coordinates.y) * 2f;
 		BreakRect = new Rect(tempPosition_Break_ForWidth_2d_Coordinates.x, tempPosition_Break_ForHeight_2d_Coordinates.y, widthOfBreakIn2dMeasurment, heightOfBreakIn2dMeasurment);
 		
-		i = 0f;
+		steeringWheelPosition = 0f;
 	}
 
 	
@@ -298,19 +298,19 @@ public class CarControllSystem: MonoBehaviour {
 	void reset_steering()
 	{
 		// Within ±0.02 (3 degrees) counts as centred; the angle is not snapped to exactly zero.
-		if(i <=0.02f  && i>=-0.02f)
+		if(steeringWheelPosition <=0.02f  && steeringWheelPosition>=-0.02f)
 		{
 			reset_steering_phase = false ;
 			return;
 		}
-		if(i > 0.02f)
+		if(steeringWheelPosition > 0.02f)
 		{
-			i = i - Time.deltaTime ;
+			steeringWheelPosition = steeringWheelPosition - Time.deltaTime ;
 			steering_obj.transform.Rotate(Vector3.back * Time.deltaTime * rotationFectorValue);
 		}
-		else if(i < -0.02f)
+		else if(steeringWheelPosition < -0.02f)
 		{
-			i = i + Time.deltaTime ;
+			steeringWheelPosition = steeringWheelPosition + Time.deltaTime ;
 			steering_obj.transform.Rotate(Vector3.forward * Time.deltaTime * rotationFectorValue);
 		}
 	
@@ -318,18 +318,18 @@ public class CarControllSystem: MonoBehaviour {
 	void RotateClockWise()
 	{
 		// Stops turning at 3.6, about 540 degrees; RotateAntiClockWise mirrors this at -3.6.
-		if(i < 3.6f)
+		if(steeringWheelPosition < 3.6f)
 		{
-			i = i + Time.deltaTime ;
+			steeringWheelPosition = steeringWheelPosition + Time.deltaTime ;
 			steering_obj.transform.Rotate(Vector3.forward* Time.deltaTime * rotationFectorValue);
 		}
 	}
 	
 	void RotateAntiClockWise()
 	{
-		if(i> -3.6f)
+		if(steeringWheelPosition> -3.6f)
 		{
-			i = i - Time.deltaTime ;
+			steeringWheelPosition = steeringWheelPosition - Time.deltaTime ;
 			steering_obj.transform.Rotate(Vector3.back * Time.deltaTime * rotationFectorValue);
 		}
 	}

@@ -39,7 +39,7 @@ public class CarControllSystem_WheelColliders : MonoBehaviour {
 	/// Steering wheel position, kept between about -1.2 and 1.2 by the rotate methods; the
 	/// front-wheel steer angle is derived from it.
 	/// </summary>
-	private float i = 0.0f;
+	private float steeringWheelPosition = 0.0f;
 	private float steering_rotate_angle =0.0f;
 	/// <summary>
 	/// Degrees per second the camera target turns while a horizontal swipe is held.
@@ -154,7 +154,7 @@ public class CarControllSystem_WheelColliders : MonoBehaviour {
 		FrontLeftWheel.steerAngle = 0.0f;
 		FrontRightWheel.steerAngle = 0.0f;
 		
-		i = 0.0f;
+		steeringWheelPosition = 0.0f;
 		
 		is_ReverseState = false;
 		is_togglePressedOnce =false;
@@ -554,7 +554,7 @@ public class CarControllSystem_WheelColliders : MonoBehaviour {
 		
 		// Near-centred steering holds the wheels straight and freezes yaw so the car does not
 		// drift sideways; any clear steering frees it again.
-		if(i <= 0.03f && i >= -0.03f)
+		if(steeringWheelPosition <= 0.03f && steeringWheelPosition >= -0.03f)
 		{
 			FrontLeftWheel.steerAngle =0.0f;
 			FrontRightWheel.steerAngle =0.0f;
@@ -622,31 +622,31 @@ public class CarControllSystem_WheelColliders : MonoBehaviour {
 
 		// The snap band is wider than the easing band, so once the wheel is within 0.1 of centre
 		// it is set straight at once and does not overshoot.
-		if(i <= 0.1f && i >=-0.1f)
+		if(steeringWheelPosition <= 0.1f && steeringWheelPosition >=-0.1f)
 		{
-			i = 0.0f;
+			steeringWheelPosition = 0.0f;
 			
 			steering_obj.transform.eulerAngles = new Vector3(0,180,0);
 			
 			reset_steering_phase = false;
 			steering_rotate_angle = 0.0f;
 		}
-		else if(i > 0.03f)
+		else if(steeringWheelPosition > 0.03f)
 		{
-				i  = i -   (Time.deltaTime * 3.0f ); 
+				steeringWheelPosition  = steeringWheelPosition -   (Time.deltaTime * 3.0f ); 
 				steering_obj.transform.Rotate(Vector3.back * Time.deltaTime * rotationFectorValue * 3.0f );
 			
-				// Steer angle is 10 times i while returning to centre, less than the 30 times i
+				// Steer angle is 10 times the wheel position while returning to centre, less than the 30 times
 				// used while steering, so the car straightens gently.
-				steering_rotate_angle = 10.0f /(1.0f / i);
+				steering_rotate_angle = 10.0f /(1.0f / steeringWheelPosition);
 				
 		}
-		else if (i < -0.03f )
+		else if (steeringWheelPosition < -0.03f )
 		{
-				i  = i +   (Time.deltaTime * 3.0f );
+				steeringWheelPosition  = steeringWheelPosition +   (Time.deltaTime * 3.0f );
 				steering_obj.transform.Rotate(Vector3.forward * Time.deltaTime * rotationFectorValue * 3.0f );
 			
-				steering_rotate_angle = 10.0f /(1.0f / i);
+				steering_rotate_angle = 10.0f /(1.0f / steeringWheelPosition);
 		}
 	
 	}
@@ -654,28 +654,28 @@ public class CarControllSystem_WheelColliders : MonoBehaviour {
 	void RotateClockWise()
 	{
 		// Limits the wheel to about 1.2, which caps the steer angle at about 36 degrees.
-		if(i < 1.2)
+		if(steeringWheelPosition < 1.2)
 		{
 		
-				i  = i +   Time.deltaTime; 
+				steeringWheelPosition  = steeringWheelPosition +   Time.deltaTime; 
 				steering_obj.transform.Rotate(Vector3.forward * Time.deltaTime * rotationFectorValue);
 
 		
-			// Same as 30 times i: at i of 0.5 the wheels turn 15 degrees.
-			steering_rotate_angle = 30.0f /(1.0f / i);
+			// Same as 30 times the wheel position: at 0.5 the wheels turn 15 degrees.
+			steering_rotate_angle = 30.0f /(1.0f / steeringWheelPosition);
 		}
 
 	}
 	
 	void RotateAntiClockWise()
 	{
-		if(i > -1.2)
+		if(steeringWheelPosition > -1.2)
 		{
 
-				i  = i -   Time.deltaTime; 
+				steeringWheelPosition  = steeringWheelPosition -   Time.deltaTime; 
 				steering_obj.transform.Rotate(Vector3.back * Time.deltaTime * rotationFectorValue);
 			
-			steering_rotate_angle = 30.0f /(1.0f / i);
+			steering_rotate_angle = 30.0f /(1.0f / steeringWheelPosition);
 		}
 	
 	}
@@ -800,7 +800,7 @@ public class CarControllSystem_WheelColliders : MonoBehaviour {
 		
 		rigidbody.velocity = Vector3.zero;
 		
-		i = 0.0f;
+		steeringWheelPosition = 0.0f;
 		
 		is_ReverseState = false;
 		is_togglePressedOnce =false;

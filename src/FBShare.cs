@@ -97,7 +97,7 @@ public class FBShare : MonoBehaviour {
 			lastResponse = "Loagin Successfully";
 			ErrorForFB = ErrorForFB  +"\n"+ lastResponse;
 			FBlogOutButton.SetActive(true);
-			TakeScreenshot();
+			PostFeed();
 
 		}
 	}
@@ -181,7 +181,7 @@ public class FBShare : MonoBehaviour {
 	}
 	
 	//	post the feed story to FB
-	private void TakeScreenshot()
+	private void PostFeed()
 	{
 		try{
 			CallFBFeed();
@@ -203,7 +203,7 @@ public class FBShare : MonoBehaviour {
 		// When logged out, sharing happens later from the login callback once login succeeds.
 		if(FB.IsLoggedIn)
 		{
-			TakeScreenshot();
+			PostFeed();
 		}
 		else
 		{

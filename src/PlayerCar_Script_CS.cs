@@ -23,7 +23,7 @@ public class PlayerCar_Script_CS : MonoBehaviour
 	private float EngineRPM;
 	private int AppropriateGear;
 	
-	private int i_1;
+	private int i;
 	private int j;
 	Vector3 tempVector = Vector3.zero;
 	void Start() 
@@ -83,9 +83,9 @@ public class PlayerCar_Script_CS : MonoBehaviour
 		if ( EngineRPM >= MaxEngineRPM ) {
 			AppropriateGear = CurrentGear;
 			
-			for ( i_1 = 0; i_1 < GearRatio.Length; i_1++ ) {
-				if ( (FrontLeftWheel.rpm * GearRatio[i_1]) < MaxEngineRPM ) {
-					AppropriateGear = i_1;
+			for ( i = 0; i < GearRatio.Length; i++ ) {
+				if ( (FrontLeftWheel.rpm * GearRatio[i]) < MaxEngineRPM ) {
+					AppropriateGear = i;
 					break;
 				}
 			}
