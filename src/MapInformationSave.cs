@@ -88,8 +88,6 @@ public class MapInformationSave : MonoBehaviour
 
     public Texture2D tempLightMapTexture = null;
 
-    LightmapData[] tempLightmapData = null;
-    static System.Action<GameObject> bg;
     public Transform[] ParkingBoxesPerLevel;
     public Dictionary<string, int> PrefedNameInformation = new Dictionary<string, int>();
     public Vector3[] ParkingBoxPositionVector;
@@ -742,30 +740,30 @@ public class MapInformationSave : MonoBehaviour
         // Each line is "name@px#py#pz@rx#ry#rz@sx#sy#sz": the prefab name, then position, Euler
         // rotation and local scale.
         string CurrentTextString=Level_text_file[levelToBeLoad_Number].text ;
-        string[] CurrentLine = CurrentTextString.Split('\n');
+        string[] AllLines = CurrentTextString.Split('\n');
         
         // The last split piece is skipped, so the file must end with a newline, or its final
         // object is dropped. A name missing from the prefab list, or a line with fewer fields,
         // throws.
-        for(int k=0;k<CurrentLine.Length-1;k++)
+        for(int k=0;k<AllLines.Length-1;k++)
         {
-            string[] SubLine = CurrentLine[k].Split('@');
+            string[] SubLine = AllLines[k].Split('@');
             
             string PrefebNameInFile = SubLine[0];
-            string[] Vector1 = SubLine[1].Split('#');
-            string[] Vector2 = SubLine[2].Split('#');
-            string[] Vector3Str = SubLine[3].Split('#');
+            string[] PositionParts = SubLine[1].Split('#');
+            string[] RotationParts = SubLine[2].Split('#');
+            string[] ScaleParts = SubLine[3].Split('#');
             
-            Vector3 CorrentV1 = new Vector3(float.Parse(Vector1[0]),float.Parse(Vector1[1]),float.Parse(Vector1[2]));
-            Vector3 CorrentV2 = new Vector3(float.Parse(Vector2[0]),float.Parse(Vector2[1]),float.Parse(Vector2[2]));
-            Vector3 CorrentV3 = new Vector3(float.Parse(Vector3Str[0]),float.Parse(Vector3Str[1]),float.Parse(Vector3Str[2]));
+            Vector3 PiecePosition = new Vector3(float.Parse(PositionParts[0]),float.Parse(PositionParts[1]),float.Parse(PositionParts[2]));
+            Vector3 PieceRotation = new Vector3(float.Parse(RotationParts[0]),float.Parse(RotationParts[1]),float.Parse(RotationParts[2]));
+            Vector3 PieceScale = new Vector3(float.Parse(ScaleParts[0]),float.Parse(ScaleParts[1]),float.Parse(ScaleParts[2]));
             
             int IndexForPrefedObject = PrefedNameInformation[PrefebNameInFile];
             
             GameObject TmpGameObj = Instantiate(AllPrefebsList[IndexForPrefedObject]) as GameObject;
-            TmpGameObj.transform.position =CorrentV1;
-            TmpGameObj.transform.eulerAngles = CorrentV2;
-            TmpGameObj.transform.localScale = CorrentV3;
+            TmpGameObj.transform.position =PiecePosition;
+            TmpGameObj.transform.eulerAngles = PieceRotation;
+            TmpGameObj.transform.localScale = PieceScale;
             TmpGameObj.transform.parent = ParentOfAllObjectTomakeAllMapStatic.transform;
             
         }      

@@ -6,8 +6,6 @@ using UnityEngine;
 public class SkayBoxCameraRotate : MonoBehaviour 
 {
     public Transform CarFollowingCamera;
-    
-    Vector3 tempRotation = Vector3.zero;
 
     void Update() 
     {

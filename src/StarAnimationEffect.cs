@@ -18,7 +18,6 @@ public class StarAnimationEffect : MonoBehaviour
 
 	public GameObject secondaryCamera;
 	public GameObject StarParticlePrefab;
-	GameObject TempStarParticleObject;
 
 	public Transform position_1;
 	public Transform position_2;
@@ -79,19 +78,19 @@ public class StarAnimationEffect : MonoBehaviour
 	void ShakeCamera_1()
 	{
 		iTween.ShakePosition (secondaryCamera,new Vector3(0.2f,0.2f,0),0.5f);
-		TempStarParticleObject  = (GameObject)Instantiate (StarParticlePrefab, position_1.position, position_1.rotation);
+		Instantiate (StarParticlePrefab, position_1.position, position_1.rotation);
 		audioManagerScriptObj.playFirstStarSound();
 	}
 	void ShakeCamera_2()
 	{
 		iTween.ShakePosition (secondaryCamera,new Vector3(0.2f,0.2f,0),0.5f);
-		TempStarParticleObject = (GameObject)Instantiate (StarParticlePrefab, position_2.position , position_2.rotation);
+		Instantiate (StarParticlePrefab, position_2.position , position_2.rotation);
 		audioManagerScriptObj.playSecondStarSound();
 	}
 	void ShakeCamera_3()
 	{
 		iTween.ShakePosition (secondaryCamera,new Vector3(0.2f,0.2f,0),0.5f);
-		TempStarParticleObject = (GameObject)Instantiate (StarParticlePrefab, position_3.position, position_3.rotation);
+		Instantiate (StarParticlePrefab, position_3.position, position_3.rotation);
 		audioManagerScriptObj.playThirdStarSound();
 	}
 

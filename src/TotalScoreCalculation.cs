@@ -74,8 +74,7 @@ public class TotalScoreCalculation : MonoBehaviour
 						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_1_lvl_"+forFindingFastestTimeCnt,(int)timeScoreN);}
 					else if(	PlayerPrefsX.GetInt("GS_FastestParkingPoint_Epi_1_lvl_"+forFindingFastestTimeCnt,out prefs_IntData) && timeScoreN > prefs_IntData)
 					{
-						int Score = (int)timeScoreN;
-						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_1_lvl_"+forFindingFastestTimeCnt,Score);
+						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_1_lvl_"+forFindingFastestTimeCnt,(int)timeScoreN);
 					}
 				}
 			}
@@ -110,8 +109,7 @@ public class TotalScoreCalculation : MonoBehaviour
 						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_2_lvl_"+forFindingFastestTimeCnt,(int)timeScoreN);}
 					else if(	PlayerPrefsX.GetInt("GS_FastestParkingPoint_Epi_2_lvl_"+forFindingFastestTimeCnt,out prefs_IntData) && timeScoreN > prefs_IntData)
 					{
-						int Score = (int)timeScoreN ;
-						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_2_lvl_"+forFindingFastestTimeCnt,Score);
+						PlayerPrefsX.SetInt("GS_FastestParkingPoint_Epi_2_lvl_"+forFindingFastestTimeCnt,(int)timeScoreN);
 					}
 				}
 			}
@@ -144,11 +142,9 @@ public class TotalScoreCalculation : MonoBehaviour
 
 	float calculateTimeScoreN(int _levelNumber, int _timeTaken)
 	{
-		float calculatedTimeN ;
 		// Integer division, so _timeTaken must not be zero. Example: 1000 × 60 / 80 = 750.
 		// Finishing faster than the idle time gives more than 1000.
-		calculatedTimeN = (float)(1000 * (int)idleTimeVector [_levelNumber] / _timeTaken);
-		return calculatedTimeN;
+		return 1000 * idleTimeVector [_levelNumber] / _timeTaken;
 	}
 
 	/// <summary>
@@ -251,9 +247,9 @@ public class TotalScoreCalculation : MonoBehaviour
 	void Smash3dStars(int _GainStarCnt)
 	{
 		// Activates the first n stars, which runs the OnEnable of any script on them.
-		for (int showSmasStarOf_staticVariable =0; showSmasStarOf_staticVariable<_GainStarCnt;showSmasStarOf_staticVariable++)
+		for (int starIndex =0; starIndex<_GainStarCnt;starIndex++)
 		{
-			Star[showSmasStarOf_staticVariable].SetActive(true);
+			Star[starIndex].SetActive(true);
 		}
 	}
 	//prefs for particular level score and star

@@ -186,8 +186,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class LightmapData { }
-
 	public static class StaticBatchingUtility
 	{
 		/// Batching changes nothing the scripts can see.
